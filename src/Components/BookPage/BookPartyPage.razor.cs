@@ -1,0 +1,53 @@
+using Microsoft.AspNetCore.Components;
+
+namespace GarriLor.Client.Components.BookPage;
+
+[Route("/bookParty")]
+public class BookPartyPage : BaseBookPage
+{
+    [Inject] private Microsoft.Extensions.Localization.IStringLocalizer<BookPartyPage> Localizer { get; set; }
+    /// <summary>
+    /// Starts at the first slot pick; each selection moves forward one stage.
+    /// </summary>
+    private Stage _currentStage = Stage.SelectLedTimeSlot;
+    protected override Guid ProductId => Guid.Parse("936657C7-7DE7-4F6A-ACA2-95D10431D4F2");
+    protected override Microsoft.Extensions.Localization.IStringLocalizer StringLocalizer => Localizer;
+    protected override RenderFragment ChildContent => HandleSelectTimeSlot;
+
+    /// <summary>
+    /// Two picks make one booking: the first slot is stored and the page switches to the second
+    /// pick, and both products are sent on the second.
+    /// </summary>
+    private async Task OnSelectedTimeSlotChanged(BpmServices.Contracts.TimeSlotDto selectedFreeTimeSlot)
+    {
+        AddProduct(selectedFreeTimeSlot);
+        switch (_currentStage)
+        {
+            case Stage.SelectLedTimeSlot:
+                _currentStage = Stage.SelectBoardTimeSlot;
+                // The second pick is keyed to the first slot's start time and duration, so only
+                // slots matching them are offered.
+                BookingDate = selectedFreeTimeSlot.StartTime;
+                BookingDurationId = selectedFreeTimeSlot.BookingDurationId;
+                // The no-op operation goes through the long-operation wrapper, giving the UI a
+                // loader cycle and re-render after the query values change.
+                await LongOperationExecutor.ExecuteLongOperation(() =>
+                {
+                    return Task.CompletedTask;
+                });
+                break;
+            case Stage.SelectBoardTimeSlot:
+                await NavigateToConfirmBooking();
+                break;
+            default:
+                // Only reachable if a new stage is added without a branch here.
+                throw new ArgumentOutOfRangeException();
+        }
+    }
+
+    private enum Stage
+    {
+        SelectLedTimeSlot,
+        SelectBoardTimeSlot,
+    }
+}

@@ -1,0 +1,245 @@
+using BpmServices.Contracts;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.AspNetCore.Components.Routing;
+using Microsoft.Extensions.Localization;
+using MudBlazor;
+using GarriLor.Client.Abstractions;
+using GarriLor.Client.Extensions;
+using GarriLor.Client.Internal;
+
+namespace GarriLor.Client.Components.CheckoutPage
+{
+    [Route("/checkout/{BookingId:guid}")]
+    public partial class CheckoutPage : ComponentBase, IAsyncDisposable
+    {
+        [Parameter]
+        public Guid BookingId { get; set; }
+        [CascadingParameter]
+        public Breakpoint Breakpoint { get; set; }
+        [CascadingParameter]
+        public WorkingTimeZoneDto WorkingTimeZone { get; set; }
+        [Inject]
+        private JsWindowService JsWindowService { get; set; }
+        [Inject]
+        private ApplicationUrlHelper ApplicationUrlHelper { get; set; }
+        [Inject]
+        private NavigationManager NavigationManager { get; set; }
+        [Inject]
+        private ISnackbar Snackbar { get; set; }
+        [Inject]
+        private SharedLocalizableStrings SharedLocalizableStrings { get; set; }
+        [Inject]
+        private ApplicationNavigator ApplicationNavigator { get; set; }
+        [Inject]
+        private IDialogService DialogService { get; set; }
+        [Inject]
+        private LongOperationExecutor LongOperationExecutor { get; set; }
+        [Inject]
+        private IStringLocalizer<CheckoutPage> Localizer { get; set; }
+        [Inject]
+        private IBookingDurationsService BookingDurationsService { get; set; }
+        [Inject]
+        private IBookingService BookingService { get; set; }
+        private IDisposable _locationChangeSubscription;
+        private RenderFragment _btcFragment;
+        private RenderFragment[] _paymentMethodFragments;
+        private BookingDto _booking;
+        private IReadOnlyCollection<BookingDurationDto> _bookingDurations;
+        private TimeSpan _paymentRemainingTime;
+        private bool IsConfirmed => _booking.Status == BookingStatus.Confirmed;
+        private bool IsBeingPaid => _booking.Status == BookingStatus.BeingPaid;
+        private bool IsPaymentExpiredOrCanceled => _booking.Status is BookingStatus.Canceled or BookingStatus.Expired;
+        /// <summary>
+        /// Any booking type other than LEDPanel is displayed with the Sciburator label.
+        /// </summary>
+        private string BookingTypeDisplayValue => _booking.Type switch
+        {
+            BookingType.LEDPanel => Localizer[nameof(BookingType.LEDPanel)],
+            _ => Localizer[nameof(BookingType.Sciburator)]
+        };
+        private IEnumerable<string> CarouselImages => LedPanelsCarouselImages;
+        protected override async Task OnInitializedAsync()
+        {
+            this._locationChangeSubscription = NavigationManager.RegisterLocationChangingHandler(ProcessLocationChanging);
+            // The BTC fragment is kept in its own field and is also placed last in the list of
+            // payment method fragments.
+            this._btcFragment = RenderBtcFragment;
+            this._paymentMethodFragments =
+            [
+                ApplyPayFragment,
+                GooglePayFragment,
+                VisaMastercardFragment,
+                this._btcFragment
+            ];
+            // On error the durations default to an empty list, so the page still loads without
+            // them.
+            IReadOnlyList<BookingDurationDto> bookingDurations = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(GetBookingDurationsAndSetToMemory, []);
+            this._bookingDurations = bookingDurations;
+            this._booking = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(GetBookingAndSetToMemory);
+            // The remaining payment time is copied only when the booking loaded.
+            if (this._booking != null)
+                this._paymentRemainingTime = this._booking.PaymentRemainingTime;
+        }
+        protected override async Task OnAfterRenderAsync(bool firstRender)
+        {
+            // The browser's tab-close confirmation is enabled once, after the first render.
+            if (firstRender)
+                await this.JsWindowService.EnableConfirmationDialogOnTabCloseAsync();
+            // If loading failed, _booking stays null, and the status properties below would
+            // dereference it.
+            if (this._booking == null)
+                return;
+            // This check runs after every render, not only the first one, so a status change made
+            // by PayBooking opens the matching dialog on the next render.
+            if (this.IsBeingPaid)
+                await ShowPaymentWaitingDialog();
+            else if (this.IsPaymentExpiredOrCanceled)
+                await ShowPaymentExpiredDialog();
+        }
+        private void ForceNavigate<TLink>(TLink link) where TLink : IApplicationLink
+        {
+            // The location-changing handler is disposed first so that this navigation skips the
+            // leave confirmation and does not cancel the booking.
+            this._locationChangeSubscription.Dispose();
+            this.ApplicationNavigator.NavigateTo(link);
+        }
+        private async ValueTask ProcessLocationChanging(LocationChangingContext ctx)
+        {
+            Uri currentUri = new(NavigationManager.Uri);
+            Uri attemptedUri = new(ctx.TargetLocation);
+            // Paths are compared without the culture segment, so a change of language alone lets
+            // navigation go ahead without a prompt. Only the tab-close confirmation is switched
+            // off in that case.
+            if (ApplicationUrlHelper.GetPathWithoutCulture(currentUri).Equals(ApplicationUrlHelper.GetPathWithoutCulture(attemptedUri), StringComparison.Ordinal))
+                await JsWindowService.DisableConfirmationDialogOnTabCloseAsync();
+            else if (await DialogService.ShowConfirmationDialogAsync(Localizer["LeavePageDialogTitle"], Localizer["LeavePageDialogTitleQuestion"]) == ConfirmationDialogResult.Confirm)
+                await CancelBooking();
+            else
+                ctx.PreventNavigation();
+        }
+        private void RenderFullRoadmap(RenderTreeBuilder __builder4)
+        {
+            DateTimeOffset firstBookingTime;
+            string endBookingStr = string.Empty;
+            __builder4.OpenComponent<global::MudBlazor.MudText>(34);
+            __builder4.AddComponentParameter(35, "Typo", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Typo>(global::MudBlazor.Typo.h5));
+            __builder4.AddComponentParameter(36, "Class", "mb-5");
+            __builder4.AddAttribute(37, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
+                __builder5.AddContent(38, descLbl);
+            }
+            ));
+            __builder4.CloseComponent();
+            // Products are sorted by start time, and element 0 is taken as the earliest. The
+            // booking must therefore contain at least one product.
+            var orderedProducts = _booking.Products.OrderBy(x => x.BookingTime).ToList();
+            firstBookingTime = WorkingTimeZone.AdjustDateTime(orderedProducts[0].BookingTime);
+            // An end time is added to the heading only for a single product, for example " (14:00
+            // - 14:30)" for a 30-minute slot. Bookings with several products list each slot with
+            // its own range below.
+            endBookingStr = orderedProducts.Count == 1
+                ? $" - {firstBookingTime.AddMinutes(GetBookingDurationMinutes(orderedProducts[0].BookingDurationId)):t}"
+                : string.Empty;
+            __builder4.OpenComponent<global::MudBlazor.MudText>(39);
+            __builder4.AddComponentParameter(40, "Typo", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Typo>(global::MudBlazor.Typo.body2));
+            __builder4.AddAttribute(41, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
+                __builder5.AddContent(42, $" ({firstBookingTime:t}{endBookingStr})");
+            }
+            ));
+            __builder4.CloseComponent();
+            if (orderedProducts.Count > 1)
+            {
+                foreach (BookingProductDto bookingItem in orderedProducts)
+                {
+                    // Only the panel games product id is shown as LEDPanel; every other product is
+                    // labelled Sciburator.
+                    LocalizedString bookingProductDisplay = Localizer[(bookingItem.ProductId == ProductConstants.PanelGamesId ? BookingType.LEDPanel : BookingType.Sciburator).ToString()];
+                    int itemDurationMin = GetBookingDurationMinutes(bookingItem.BookingDurationId);
+                    DateTimeOffset startBookingTime = WorkingTimeZone.AdjustDateTime(bookingItem.BookingTime);
+                    DateTimeOffset endBookingTime = startBookingTime.AddMinutes(itemDurationMin);
+                    __builder4.OpenComponent<global::MudBlazor.MudText>(43);
+                    __builder4.AddComponentParameter(44, "Typo", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Typo>(global::MudBlazor.Typo.body2));
+                    __builder4.AddComponentParameter(45, "Class", "mt-2");
+                    __builder4.AddAttribute(46, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
+                        __builder5.OpenElement(47, "b");
+                        __builder5.AddContent(48, bookingProductDisplay);
+                        __builder5.CloseElement();
+                        __builder5.AddContent(49, $" ({startBookingTime:t} - {endBookingTime:t})");
+                    }
+                    ));
+                    __builder4.CloseComponent();
+                }
+            }
+        }
+        private static readonly RenderFragment ApplyPayFragment = __builder => __builder.AddMarkupContent(0, "<div class=\"payment-button payment-button-disabled\"><i class=\"fa-brands fa-apple-pay\" style=\"font-size: 70px; height: fit-content;\"></i></div>");
+        private static readonly RenderFragment GooglePayFragment = __builder => __builder.AddMarkupContent(0, "<div class=\"payment-button payment-button-disabled\"><i class=\"fa-brands fa-google-pay\" style=\"font-size: 70px; height: fit-content;\"></i></div>");
+        private static readonly RenderFragment VisaMastercardFragment = __builder => __builder.AddMarkupContent(0, "<div class=\"payment-button payment-button-disabled\" style=\"display: flex;\">"
+                                                                            + "<i class=\"fa-brands fa-cc-visa\" style=\"font-size: 80px; height: fit-content; color: rgb(26, 26, 110);\"></i>"
+                                                                            + "<i class=\"fa-brands fa-cc-mastercard\" style=\"font-size: 80px; height: fit-content;\"></i>"
+                                                                            + "</div>");
+        private static readonly string[] LedPanelsCarouselImages = [];
+        private async ValueTask ShowPaymentExpiredDialog()
+        {
+            IDialogReference dialogRef = await DialogService.ShowAsync<PaymentExpiredDialog>("Payment expired", new DialogOptions()
+            {
+                CloseOnEscapeKey = false,
+                CloseButton = false,
+                NoHeader = true
+            });
+            DialogResult dialogResult = await dialogRef.Result;
+            NavigateToBookingPage();
+        }
+        private async ValueTask ShowPaymentWaitingDialog()
+        {
+            IDialogReference dialogRef = await DialogService.ShowAsync<PaymentWaitingDialog>("PaymentWaitingDialog", new DialogParameters()
+                {
+                    { "BookingId", this.BookingId }
+                }, new DialogOptions()
+                {
+                    CloseOnEscapeKey = false,
+                    CloseButton = false,
+                    NoHeader = true,
+                    DisableBackdropClick = true
+                });
+            DialogResult dialogResult = await dialogRef.Result;
+            // The waiting dialog's result data is cast to an application link, so that dialog must
+            // always close with an IApplicationLink. Navigation goes through ForceNavigate so the
+            // leave prompt does not appear.
+            this.ForceNavigate((IApplicationLink)dialogResult.Data);
+        }
+        private async Task PayBooking()
+        {
+            StartPaymentResponse paymentResponse = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(() => BookingService.StartPayment(this.BookingId));
+            // A null response means starting the payment failed; no payment window is opened and
+            // the booking is not reloaded.
+            if (paymentResponse == null)
+                return;
+            await this.JsWindowService.OpenAsync(paymentResponse.PaymentUri.ToString());
+            // The booking is reloaded after the payment window opens, so its new status (for
+            // example BeingPaid) drives the dialog shown after the next render.
+            BookingDto booking = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(() => BookingService.GetBooking(this.BookingId));
+            this._booking = booking;
+        }
+        private async Task CancelBookingWithConfirmationDialog()
+        {
+            ConfirmationDialogResult confirmationDialogResult = await DialogService.ShowConfirmationDialogAsync(Localizer["CancelBookingDialogTitle"], Localizer["CancelBookingDialogQuestion"]);
+            if (confirmationDialogResult != ConfirmationDialogResult.Confirm)
+                return;
+            // Nothing more happens if the cancellation did not succeed, so the customer stays on
+            // the checkout page.
+            bool isCanceled = await CancelBooking();
+            if (!isCanceled)
+                return;
+            Snackbar.Add(Localizer["BookingCanceled"], Severity.Success);
+            // The short pause lets the success snackbar appear before the page navigates away.
+            await Task.Delay(500);
+            NavigateToBookingPage();
+        }
+        private void NavigateToBookingPage() => NavigationManager.NavigateTo(GarriLor.Client.Routing.Routes.Booking);
+        /// <summary>
+        /// First throws when the id is not among the loaded durations. That includes the case where
+        /// loading failed and the list fell back to empty.
+        /// </summary>
+        private int GetBookingDurationMinutes(Guid bookingDurationId) => this._bookingDurations.First(x => x.Id == bookingDurationId).DurationInMinutes;
+    }
+}

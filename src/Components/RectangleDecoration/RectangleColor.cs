@@ -1,0 +1,10 @@
+namespace GarriLor.Client.Components.RectangleDecoration;
+
+public enum RectangleColor
+{
+    /// <summary>
+    /// Picks which theme color a rectangle decoration uses.
+    /// </summary>
+    Primary,
+    Secondary,
+}

@@ -1,0 +1,13 @@
+namespace GarriLor.Client.Exceptions;
+
+public sealed class ServiceApiException : Exception
+{
+    public string ErrorCode { get; }
+
+    public string? ErrorMessage { get; }
+
+    /// <summary>
+    /// A null ErrorMessage leaves nothing after the colon, e.g. "json_decode_error: ".
+    /// </summary>
+    public override string Message => $"{ErrorCode}: {ErrorMessage}";
+}

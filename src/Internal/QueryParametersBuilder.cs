@@ -1,0 +1,20 @@
+namespace GarriLor.Client.Internal;
+
+internal ref struct QueryParametersBuilder
+{
+    private Dictionary<string, object?>? _parameters;
+
+    public QueryParametersBuilder AppendParameter<T>(string name, T value)
+    {
+        // Null values are dropped, and a repeated name throws ArgumentException from
+        // Dictionary.Add.
+        if (value is null)
+        {
+            return this;
+        }
+
+        _parameters ??= new Dictionary<string, object?>();
+        _parameters.Add(name, value);
+        return this;
+    }
+}

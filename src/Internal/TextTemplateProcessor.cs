@@ -1,0 +1,89 @@
+using System.Text.Json;
+using System.Text.Json.Serialization;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+
+namespace GarriLor.Client.Internal;
+
+internal sealed partial class TextTemplateProcessor
+{
+    /// <summary>
+    /// Web defaults give camelCase, case-insensitive property names, so template JSON keys such as
+    /// "value" or "isBold" bind to these properties.
+    /// </summary>
+    static readonly JsonSerializerOptions SerializerOptions = new(JsonSerializerDefaults.Web);
+
+    readonly ProcessingContext _context;
+    
+    /// <summary>
+    /// Shared state handed to every item's Apply call, so items can reach app-wide resources like
+    /// the icon set.
+    /// </summary>
+    public sealed class ProcessingContext
+    {
+        public required AppIcons AppIcons { get; init; }
+    }
+
+    /// <summary>
+    /// Root of a deserialized template; items are rendered in array order.
+    /// </summary>
+    public sealed class TemplateData
+    {
+        public required ITemplateItem[] Items { get; init; }
+    }
+
+    public sealed partial class Text : ITemplateItem
+    {
+        public required string Value { get; init; }
+        
+        /// <summary>
+        /// Defaults to false when the JSON omits it, so plain text needs no flag.
+        /// </summary>
+        public bool IsBold { get; init; }
+    }
+
+    public sealed partial class Link : ITemplateItem
+    {
+        public required string Href { get; init; }
+        
+        /// <summary>
+        /// Optional; null when the JSON omits it.
+        /// </summary>
+        public string? DisplayValue { get; init; }
+        
+        public string? Target { get; init; }
+    }
+
+    public sealed partial class AppIcon : ITemplateItem
+    {
+        public required string IconName { get; init; }
+        
+        /// <summary>
+        /// Required, so an icon entry without a location fails deserialization instead of rendering
+        /// in an undefined spot.
+        /// </summary>
+        public required IconLocation Location { get; init; }
+        
+        public string? Color { get; init; }
+
+        public enum IconLocation
+        {
+            Left,
+            Inside,
+            Right,
+        }
+    }
+
+    /// <summary>
+    /// The "$type" discriminator in JSON picks the concrete item; an unknown or missing
+    /// discriminator cannot bind to this interface, so every template item must carry one of these
+    /// three names.
+    /// </summary>
+    [JsonDerivedType(typeof(Text), "text")]
+    [JsonDerivedType(typeof(Link), "link")]
+    [JsonDerivedType(typeof(AppIcon), "appIcon")]
+    public interface ITemplateItem
+    {
+        void Apply(RenderTreeBuilder builder, ProcessingContext context);
+    }
+}
