@@ -1,4 +1,5 @@
 using System.ComponentModel.DataAnnotations;
+using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Text.Json.Serialization;
 
@@ -17,4 +18,20 @@ public sealed partial class AppCulture : IEquatable<AppCulture>
     /// </summary>
     [JsonIgnore]
     public CultureInfo CultureInfo { get; }
+
+    [JsonConstructor]
+    [SetsRequiredMembers]
+    public AppCulture(string name, string displayName, string languageName)
+    {
+        Name = name;
+        DisplayName = displayName;
+        LanguageName = languageName;
+        CultureInfo = CultureInfo.GetCultureInfo(name);
+    }
+
+    public bool Equals(AppCulture? other) => other is not null && other.Name == Name;
+
+    public override bool Equals(object? obj) => Equals(obj as AppCulture);
+
+    public override int GetHashCode() => Name.GetHashCode();
 }

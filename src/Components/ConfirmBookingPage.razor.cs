@@ -5,7 +5,7 @@ using MudBlazor;
 using GarriLor.Client.Abstractions;
 using GarriLor.Client.Extensions;
 using GarriLor.Client.Internal;
-using GarriLor.Client.Internal.ApplicationLinks;
+using static GarriLor.Client.Internal.ApplicationLinks;
 
 namespace GarriLor.Client.Components
 {

@@ -2,6 +2,13 @@ namespace GarriLor.Client.Exceptions;
 
 public sealed class ServiceApiException : Exception
 {
+    public ServiceApiException(string errorCode, string? errorMessage, Exception? innerException)
+        : base(null, innerException)
+    {
+        ErrorCode = errorCode;
+        ErrorMessage = errorMessage;
+    }
+
     public string ErrorCode { get; }
 
     public string? ErrorMessage { get; }

@@ -1,5 +1,6 @@
 using System.Net.Http.Json;
 using System.Text.Json;
+using Microsoft.Extensions.Logging;
 using GarriLor.Client.Exceptions;
 
 namespace GarriLor.Client.Internal;
@@ -9,6 +10,11 @@ internal sealed class ApiRequestExecutor
     private HttpClient _httpClient;
 
     private const string JsonDecodeErrorCode = "json_decode_error";
+
+    public ApiRequestExecutor(HttpClient httpClient, ErrorPresenter errorPresenter, ILogger logger)
+    {
+        _httpClient = httpClient;
+    }
 
     public Task<TResult?> ExecuteGetApiRequest<TResult>(
         string uri,

@@ -48,11 +48,11 @@ internal sealed class AppIcons
     {
         { "players", Icons.Material.Filled.Group },
         { "difficulty", Icons.Material.Filled.Extension },
-        { "flag-georgia", Icons.Custom.Flags.Georgia },
-        { "flag-russia", Icons.Custom.Flags.Russia },
-        { "flag-uk", Icons.Custom.Flags.UnitedKingdom },
-        { "google-maps-location", Icons.Custom.Brands.GoogleMaps },
-        { "yandex-maps-location", Icons.Custom.Brands.Yandex },
+        { "flag-georgia", FlagGeorgia640X480 },
+        { "flag-russia", FlagRussia640X480 },
+        { "flag-uk", FlagUk640X480 },
+        { "google-maps-location", Icons.Material.Filled.LocationOn },
+        { "yandex-maps-location", Icons.Material.Filled.Place },
         { "exclamation-triangle", Icons.Material.Filled.Warning },
         { "arrow-right", Icons.Material.Filled.ArrowRightAlt },
         { "arrow-left", Icons.Material.Filled.ArrowLeft }
@@ -62,4 +62,25 @@ internal sealed class AppIcons
     /// Holds the viewBox for each icon name, keyed exactly like MudIcons.
     /// </summary>
     private readonly Dictionary<string, string> _iconNameToViewBoxMap;
+
+    // MudBlazor 7 has no flag icons, so the three flags are drawn here on a 640x480 field.
+    private const string FlagGeorgia640X480 = "<path fill=\"#fff\" d=\"M0 0h640v480H0z\"/><path fill=\"#f00\" d=\"M272 0h96v480h-96z\"/><path fill=\"#f00\" d=\"M0 192h640v96H0z\"/>"
+        + "<path fill=\"#f00\" d=\"M122 64h28v42h42v28h-42v42h-28v-42H80v-28h42zM490 64h28v42h42v28h-42v42h-28v-42h-42v-28h42zM122 304h28v42h42v28h-42v42h-28v-42H80v-28h42zM490 304h28v42h42v28h-42v42h-28v-42h-42v-28h42z\"/>";
+
+    private const string FlagRussia640X480 = "<path fill=\"#fff\" d=\"M0 0h640v160H0z\"/><path fill=\"#0039a6\" d=\"M0 160h640v160H0z\"/><path fill=\"#d52b1e\" d=\"M0 320h640v160H0z\"/>";
+
+    private const string FlagUk640X480 = "<path fill=\"#012169\" d=\"M0 0h640v480H0z\"/><path stroke=\"#fff\" stroke-width=\"80\" d=\"M0 0l640 480M640 0L0 480\"/>"
+        + "<path stroke=\"#c8102e\" stroke-width=\"30\" d=\"M0 0l640 480M640 0L0 480\"/><path stroke=\"#fff\" stroke-width=\"140\" d=\"M320 0v480M0 240h640\"/>"
+        + "<path stroke=\"#c8102e\" stroke-width=\"80\" d=\"M320 0v480M0 240h640\"/>";
+
+    public AppIcons(IStringLocalizer<AppIcons> localizer)
+    {
+        _localizer = localizer;
+        _iconNameToViewBoxMap = MudIcons.Keys.ToDictionary(name => name, name => name.StartsWith("flag-") ? "0 0 640 480" : "0 0 24 24");
+    }
+
+    /// <summary>
+    /// Looks an icon up by the name that text templates give it.
+    /// </summary>
+    public AppIcon this[string iconName] => new(_iconNameToViewBoxMap[iconName], MudIcons[iconName]);
 }

@@ -10,6 +10,16 @@ internal sealed class ApplicationLinks
     // ReSharper disable once NotAccessedField.Local
     private IStringLocalizer<ApplicationLinks> _localizer;
 
+    public ApplicationLinks(IStringLocalizer<ApplicationLinks> localizer)
+    {
+        _localizer = localizer;
+    }
+
+    /// <summary>
+    /// The link type's name is the resource key of its display name.
+    /// </summary>
+    public string GetLinkDisplayName(Type linkType) => _localizer[linkType.Name];
+
     /// <summary>
     /// The display name depends only on the link type, so no instance is needed.
     /// </summary>
@@ -37,7 +47,24 @@ internal sealed class ApplicationLinks
         private readonly Guid? _ledId;
         private readonly DateTime? _date;
 
+        public BookLed(Guid? roomId = null, Guid? ledId = null, DateTime? date = null)
+        {
+            _roomId = roomId;
+            _ledId = ledId;
+            _date = date;
+        }
+
         public string AbsolutePath => "/book-led";
+
+        /// <summary>
+        /// The LED id is the game mode that the LED booking page preselects.
+        /// </summary>
+        public (string CultureName, IReadOnlyDictionary<string, object> Parameters) GetParameters()
+            => (null!, new QueryParametersBuilder()
+                .AppendParameter("RoomId", _roomId)
+                .AppendParameter("GameModeId", _ledId)
+                .AppendParameter("BookingDate", _date)
+                .Build()!);
     }
 
     internal readonly struct BookBoard : IApplicationLink
@@ -45,7 +72,19 @@ internal sealed class ApplicationLinks
         private readonly Guid? _boardId;
         private readonly DateTime? _date;
 
+        public BookBoard(Guid? boardId = null, DateTime? date = null)
+        {
+            _boardId = boardId;
+            _date = date;
+        }
+
         public string AbsolutePath => "/book-board";
+
+        public (string CultureName, IReadOnlyDictionary<string, object> Parameters) GetParameters()
+            => (null!, new QueryParametersBuilder()
+                .AppendParameter("BoardId", _boardId)
+                .AppendParameter("BookingDate", _date)
+                .Build()!);
     }
 
     internal readonly struct BookParty : IApplicationLink
@@ -53,7 +92,19 @@ internal sealed class ApplicationLinks
         private readonly Guid? _partyHouseId;
         private readonly DateTime? _date;
 
+        public BookParty(Guid? partyHouseId = null, DateTime? date = null)
+        {
+            _partyHouseId = partyHouseId;
+            _date = date;
+        }
+
         public string AbsolutePath => "/book-party";
+
+        public (string CultureName, IReadOnlyDictionary<string, object> Parameters) GetParameters()
+            => (null!, new QueryParametersBuilder()
+                .AppendParameter("PartyHouseId", _partyHouseId)
+                .AppendParameter("BookingDate", _date)
+                .Build()!);
     }
 
     internal readonly struct GameModes : IApplicationLink
@@ -64,6 +115,8 @@ internal sealed class ApplicationLinks
     internal readonly struct GameMode : IApplicationLink
     {
         private readonly Guid _gameModeId;
+
+        public GameMode(Guid gameModeId) => _gameModeId = gameModeId;
 
         public string AbsolutePath => $"/game-modes/{_gameModeId}";
     }
@@ -85,12 +138,16 @@ internal sealed class ApplicationLinks
     {
         private readonly Guid _bookingId;
 
+        public ConfirmBooking(Guid bookingId) => _bookingId = bookingId;
+
         public string AbsolutePath => $"/confirm-booking/{_bookingId}";
     }
 
     internal readonly struct Checkout : IApplicationLink
     {
         private readonly Guid _bookingId;
+
+        public Checkout(Guid bookingId) => _bookingId = bookingId;
 
         public string AbsolutePath => $"/checkout/{_bookingId}";
     }
@@ -99,12 +156,16 @@ internal sealed class ApplicationLinks
     {
         private readonly Guid _bookingId;
 
+        public SuccessBooking(Guid bookingId) => _bookingId = bookingId;
+
         public string AbsolutePath => $"/success-booking/{_bookingId}";
     }
 
     internal readonly struct PaymentFailed : IApplicationLink
     {
         private readonly Guid _bookingId;
+
+        public PaymentFailed(Guid bookingId) => _bookingId = bookingId;
 
         public string AbsolutePath => $"/payment-failed/{_bookingId}";
     }

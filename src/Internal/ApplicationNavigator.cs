@@ -5,6 +5,13 @@ namespace GarriLor.Client.Internal;
 internal sealed class ApplicationNavigator
 {
     private NavigationManager? _navigationManager;
+    private readonly JsWindowService _jsWindowService;
+
+    public ApplicationNavigator(NavigationManager navigationManager, JsWindowService jsWindowService)
+    {
+        _navigationManager = navigationManager;
+        _jsWindowService = jsWindowService;
+    }
 
     public string GetUri<TLink>(TLink link)
         where TLink : IApplicationLink
@@ -26,4 +33,9 @@ internal sealed class ApplicationNavigator
     {
         _navigationManager!.NavigateTo(GetUri(link));
     }
+
+    /// <summary>
+    /// Opens an address outside this site, such as a chat, in a new tab.
+    /// </summary>
+    public Task GoToExternalUrlAsync(string url) => _jsWindowService.OpenAsync(url).AsTask();
 }

@@ -1,7 +1,6 @@
 using Microsoft.Extensions.Options;
 using GarriLor.Client.Abstractions;
-using GarriLor.Client.Common.Options;
-using GarriLor.Client.Extensions;
+using GarriLor.Client.Options;
 
 namespace GarriLor.Client.Internal;
 
@@ -16,4 +15,15 @@ public sealed class ApplicationUrlHelper(
     readonly string[] _culturePrefixes = options.CurrentValue.SupportedCultures
         .Select(x => $"{x}/")
         .ToArray();
+
+    /// <summary>
+    /// The path and query with a leading culture segment dropped: "/ru/faq" gives "/faq".
+    /// </summary>
+    public string GetPathWithoutCulture(Uri url)
+    {
+        var path = url.PathAndQuery;
+        var culturePrefix = _culturePrefixes.FirstOrDefault(
+            prefix => path.AsSpan(1).StartsWith(prefix, StringComparison.OrdinalIgnoreCase));
+        return culturePrefix is null ? path : path[culturePrefix.Length..];
+    }
 }

@@ -6,10 +6,7 @@ namespace GarriLor.Client.Internal;
 
 internal sealed partial class BookingDurationsService(
     HttpClient httpClient,
-    IApiNameGenerator apiNameGenerator,
-    IApiUrlHelper apiUrlHelper,
-    IApiResponseProcessor apiResponseProcessor,
-    IErrorPresenter errorPresenter,
+    ErrorPresenter errorPresenter,
     ILogger<BookingDurationsService> logger)
     : IBookingDurationsService
 {
@@ -18,4 +15,10 @@ internal sealed partial class BookingDurationsService(
     /// error presenter and logger.
     /// </summary>
     ApiRequestExecutor _apiRequestExecutor = new(httpClient, errorPresenter, logger);
+
+    public async Task<IReadOnlyList<BookingDurationDto>> GetBookingDurations(CancellationToken cancellationToken)
+        => (await _apiRequestExecutor.ExecuteGetApiRequest<BookingDurationDto[]>("api/booking-durations", cancellationToken))!;
+
+    public async Task<BookingDurationDto> GetBookingDuration(Guid bookingDurationId, CancellationToken cancellationToken)
+        => (await _apiRequestExecutor.ExecuteGetApiRequest<BookingDurationDto>($"api/booking-durations/{bookingDurationId}", cancellationToken))!;
 }

@@ -1,5 +1,4 @@
 using Microsoft.Extensions.Primitives;
-using GarriLor.Client.Common.Extensions;
 
 namespace GarriLor.Client.Internal;
 
@@ -18,4 +17,7 @@ internal static class CookieRequestCulture
     /// the client.
     /// </summary>
     public const string DefaultCookieName = ".AspNetCore.Culture";
+
+    public static string MakeCookieValue(AppCulture culture)
+        => $"{CulturePrefix}{culture.Name}{CookieSeparator}{UiCulturePrefix}{culture.Name}";
 }

@@ -6,10 +6,7 @@ namespace GarriLor.Client.Internal;
 
 internal sealed partial class FaqService(
     HttpClient httpClient,
-    IApiNameGenerator apiNameGenerator,
-    IApiUrlHelper apiUrlHelper,
-    IApiResponseProcessor apiResponseProcessor,
-    IErrorPresenter errorPresenter,
+    ErrorPresenter errorPresenter,
     ILogger<FaqService> logger)
     : IFaqService
 {
@@ -17,4 +14,10 @@ internal sealed partial class FaqService(
     /// Routes FAQ requests through the shared executor, so errors reach the user and the log.
     /// </summary>
     ApiRequestExecutor _apiRequestExecutor = new(httpClient, errorPresenter, logger);
+
+    public async Task<IReadOnlyList<FaqItemDto>> GetFaqItems(CancellationToken cancellationToken)
+        => (await _apiRequestExecutor.ExecuteGetApiRequest<FaqItemDto[]>("api/faq", cancellationToken))!;
+
+    public async Task<FaqItemDto> GetFaqItem(Guid faqItemId, CancellationToken cancellationToken)
+        => (await _apiRequestExecutor.ExecuteGetApiRequest<FaqItemDto>($"api/faq/{faqItemId}", cancellationToken))!;
 }

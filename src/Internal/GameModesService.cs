@@ -6,10 +6,7 @@ namespace GarriLor.Client.Internal;
 
 internal sealed partial class GameModesService(
     HttpClient httpClient,
-    IApiNameGenerator apiNameGenerator,
-    IApiUrlHelper apiUrlHelper,
-    IApiResponseProcessor apiResponseProcessor,
-    IErrorPresenter errorPresenter,
+    ErrorPresenter errorPresenter,
     ILogger<GameModesService> logger)
     : IGameModesService
 {
@@ -17,4 +14,10 @@ internal sealed partial class GameModesService(
     /// Routes game mode requests through the shared executor, so errors reach the user and the log.
     /// </summary>
     ApiRequestExecutor _apiRequestExecutor = new(httpClient, errorPresenter, logger);
+
+    public async Task<IReadOnlyList<GameModeDto>> GetGameModes(CancellationToken cancellationToken)
+        => (await _apiRequestExecutor.ExecuteGetApiRequest<GameModeDto[]>("api/game-modes", cancellationToken))!;
+
+    public async Task<GameModeDto> GetGameMode(Guid gameModeId, CancellationToken cancellationToken)
+        => (await _apiRequestExecutor.ExecuteGetApiRequest<GameModeDto>($"api/game-modes/{gameModeId}", cancellationToken))!;
 }

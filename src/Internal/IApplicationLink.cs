@@ -7,5 +7,7 @@ internal interface IApplicationLink
     /// </summary>
     string AbsolutePath { get; }
     
-    (string CultureName, IReadOnlyDictionary<string, object> Parameters) GetParameters();
+    (string CultureName, IReadOnlyDictionary<string, object> Parameters) GetParameters() => (null!, null!);
+
+    bool OpenInNewTab => false;
 }

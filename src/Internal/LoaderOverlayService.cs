@@ -6,6 +6,11 @@ public sealed class LoaderOverlayService
 {
     private readonly IJSRuntime _jsRuntime;
 
+    public LoaderOverlayService(IJSRuntime jsRuntime)
+    {
+        _jsRuntime = jsRuntime;
+    }
+
     public ValueTask CloseAsync(CancellationToken cancellationToken = default(CancellationToken))
         => TryInvokeVoidAsync("window.loaderOverlay.close", cancellationToken);
 

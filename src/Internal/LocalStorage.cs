@@ -7,6 +7,11 @@ namespace GarriLor.Client.Internal;
 /// </summary>
 internal sealed class LocalStorage
 {
+    public LocalStorage(ILocalStorageService localStorageService)
+    {
+        _localStorageService = localStorageService;
+    }
+
     public ValueTask SetItemAsync<T>(string name, T data)
     {
         return _localStorageService.SetItemAsync(name, data);

@@ -17,4 +17,9 @@ internal ref struct QueryParametersBuilder
         _parameters.Add(name, value);
         return this;
     }
+
+    /// <summary>
+    /// Null when no parameter was added, so a link without values gets no query string.
+    /// </summary>
+    public IReadOnlyDictionary<string, object?>? Build() => _parameters;
 }

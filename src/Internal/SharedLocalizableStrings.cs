@@ -7,6 +7,11 @@ namespace GarriLor.Client.Internal;
 /// </summary>
 internal sealed class SharedLocalizableStrings
 {
+    public SharedLocalizableStrings(IStringLocalizer<SharedLocalizableStrings> localizer)
+    {
+        _localizer = localizer;
+    }
+
     public string this[string key]
     {
         get

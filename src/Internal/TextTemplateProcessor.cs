@@ -2,6 +2,7 @@ using System.Text.Json;
 using System.Text.Json.Serialization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
+using MudBlazor;
 
 namespace GarriLor.Client.Internal;
 
@@ -14,6 +15,25 @@ internal sealed partial class TextTemplateProcessor
     static readonly JsonSerializerOptions SerializerOptions = new(JsonSerializerDefaults.Web);
 
     readonly ProcessingContext _context;
+
+    public TextTemplateProcessor(AppIcons appIcons)
+    {
+        _context = new ProcessingContext { AppIcons = appIcons };
+    }
+
+    /// <summary>
+    /// Renders a template given as JSON, such as a localized resource.
+    /// </summary>
+    public RenderFragment CreateRenderFragment(string template)
+        => CreateRenderFragment(JsonSerializer.Deserialize<TemplateData>(template, SerializerOptions)!);
+
+    public RenderFragment CreateRenderFragment(TemplateData template) => builder =>
+    {
+        foreach (var item in template.Items)
+        {
+            item.Apply(builder, _context);
+        }
+    };
     
     /// <summary>
     /// Shared state handed to every item's Apply call, so items can reach app-wide resources like
@@ -40,6 +60,20 @@ internal sealed partial class TextTemplateProcessor
         /// Defaults to false when the JSON omits it, so plain text needs no flag.
         /// </summary>
         public bool IsBold { get; init; }
+
+        public void Apply(RenderTreeBuilder builder, ProcessingContext context)
+        {
+            if (IsBold)
+            {
+                builder.OpenElement(0, "b");
+                builder.AddContent(1, Value);
+                builder.CloseElement();
+            }
+            else
+            {
+                builder.AddContent(2, Value);
+            }
+        }
     }
 
     public sealed partial class Link : ITemplateItem
@@ -52,6 +86,15 @@ internal sealed partial class TextTemplateProcessor
         public string? DisplayValue { get; init; }
         
         public string? Target { get; init; }
+
+        public void Apply(RenderTreeBuilder builder, ProcessingContext context)
+        {
+            builder.OpenComponent<MudLink>(0);
+            builder.AddComponentParameter(1, nameof(MudLink.Href), Href);
+            builder.AddComponentParameter(2, nameof(MudLink.Target), Target);
+            builder.AddComponentParameter(3, nameof(MudLink.ChildContent), (RenderFragment)(linkBuilder => linkBuilder.AddContent(4, DisplayValue ?? Href)));
+            builder.CloseComponent();
+        }
     }
 
     public sealed partial class AppIcon : ITemplateItem
@@ -65,6 +108,26 @@ internal sealed partial class TextTemplateProcessor
         public required IconLocation Location { get; init; }
         
         public string? Color { get; init; }
+
+        /// <summary>
+        /// Left and Right keep a gap towards the text on the icon's other side; Inside sits in the
+        /// text with a small gap on both sides.
+        /// </summary>
+        public void Apply(RenderTreeBuilder builder, ProcessingContext context)
+        {
+            var icon = context.AppIcons[IconName];
+            builder.OpenComponent<MudIcon>(0);
+            builder.AddComponentParameter(1, nameof(MudIcon.Icon), icon.IconData);
+            builder.AddComponentParameter(2, nameof(MudIcon.ViewBox), icon.ViewBox);
+            builder.AddComponentParameter(3, nameof(MudIcon.Style), Color is null ? "vertical-align: middle" : $"vertical-align: middle; color: {Color}");
+            builder.AddComponentParameter(4, nameof(MudIcon.Class), Location switch
+            {
+                IconLocation.Left => "mr-2",
+                IconLocation.Right => "ml-2",
+                _ => "mx-1",
+            });
+            builder.CloseComponent();
+        }
 
         public enum IconLocation
         {

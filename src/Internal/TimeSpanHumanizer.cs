@@ -1,7 +1,4 @@
 using Microsoft.Extensions.Localization;
-using GarriLor.Client.Common;
-using GarriLor.Client.Common.Extensions;
-using GarriLor.Client.Extensions;
 
 namespace GarriLor.Client.Internal;
 
@@ -10,4 +7,23 @@ namespace GarriLor.Client.Internal;
 /// </summary>
 internal sealed class TimeSpanHumanizer(IStringLocalizer<TimeSpanHumanizer> localizer)
 {
+    /// <summary>
+    /// Whole hours and the minutes left over, e.g. 90 minutes gives "1 h 30 min".
+    /// </summary>
+    public string Humanize(TimeSpan timeSpan)
+    {
+        var hours = (int)timeSpan.TotalHours;
+        var parts = new List<string>();
+        if (hours > 0)
+        {
+            parts.Add(localizer["{0} h", hours]);
+        }
+
+        if (timeSpan.Minutes > 0 || hours == 0)
+        {
+            parts.Add(localizer["{0} min", timeSpan.Minutes]);
+        }
+
+        return string.Join(" ", parts);
+    }
 }

@@ -6,10 +6,7 @@ namespace GarriLor.Client.Internal;
 
 internal sealed partial class WorkingCalendarService(
     HttpClient httpClient,
-    IApiNameGenerator apiNameGenerator,
-    IApiUrlHelper apiUrlHelper,
-    IApiResponseProcessor apiResponseProcessor,
-    IErrorPresenter errorPresenter,
+    ErrorPresenter errorPresenter,
     ILogger<WorkingCalendarService> logger)
     : IWorkingCalendarService
 {
@@ -17,4 +14,10 @@ internal sealed partial class WorkingCalendarService(
     /// Routes calendar requests through the shared executor, so errors reach the user and the log.
     /// </summary>
     ApiRequestExecutor _apiRequestExecutor = new(httpClient, errorPresenter, logger);
+
+    public async Task<WorkingTimeZoneDto> GetTimeZone(CancellationToken cancellationToken)
+        => (await _apiRequestExecutor.ExecuteGetApiRequest<WorkingTimeZoneDto>("api/working-calendar/time-zone", cancellationToken))!;
+
+    public async Task<IReadOnlyList<OperatingModeItemDto>> GetOperatingMode(CancellationToken cancellationToken)
+        => (await _apiRequestExecutor.ExecuteGetApiRequest<OperatingModeItemDto[]>("api/working-calendar/operating-mode", cancellationToken))!;
 }

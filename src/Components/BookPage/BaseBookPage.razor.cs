@@ -3,7 +3,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Localization;
 using GarriLor.Client.Abstractions;
 using GarriLor.Client.Internal;
-using GarriLor.Client.Internal.ApplicationLinks;
+using static GarriLor.Client.Internal.ApplicationLinks;
 
 namespace GarriLor.Client.Components.BookPage;
 

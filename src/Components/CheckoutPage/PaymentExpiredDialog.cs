@@ -1,7 +1,7 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Localization;
 using MudBlazor;
-using GarriLor.Client.Internal.ApplicationLinks;
+using static GarriLor.Client.Internal.ApplicationLinks;
 
 namespace GarriLor.Client.Components.CheckoutPage;
 

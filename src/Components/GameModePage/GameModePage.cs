@@ -8,7 +8,6 @@ using MudBlazor;
 using GarriLor.Client.Abstractions;
 using GarriLor.Client.Exceptions;
 using GarriLor.Client.Internal;
-using GarriLor.Client.Utils;
 
 namespace GarriLor.Client.Components.GameModePage;
 
