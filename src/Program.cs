@@ -16,6 +16,8 @@ internal class Program
         if (OperatingSystem.IsBrowser())
         {
             var builder = WebAssemblyHostBuilder.CreateDefault(args);
+            builder.RootComponents.Add<Components.RoutesWithBreakpoint>("#app");
+            builder.RootComponents.Add<HeadOutlet>("head::after");
             builder.Services.AddCommonClientAndServerServices();
             // TryAdd keeps any registration already made by AddCommonClientAndServerServices, so
             // these entries act only as defaults.
