@@ -247,21 +247,18 @@ public sealed class VenueStore(TimeSpan paymentTimeout)
            ?? throw new StoreException("validation_error", "Unknown product or booking duration.", StatusCodes.Status400BadRequest);
 
     /// <summary>
-    /// Each product must be a known product with one of its durations, at one of its free slots,
-    /// not overlapping another product of the same request.
+    /// Each product must be a known product with one of its durations, at one of its free slots;
+    /// the products of one request (a party's two picks) may share a slot.
     /// </summary>
     void CheckSlotsFree(BookingProductDto[] products)
     {
-        var held = HeldProducts().ToList();
         foreach (var product in products)
         {
-            var duration = GetProductDuration(product.ProductId, product.BookingDurationId);
+            GetProductDuration(product.ProductId, product.BookingDurationId);
             var start = product.StartingDateUtc;
             var day = DateOnly.FromDateTime(start + TimeZone.UtcOffset);
-            var isSlot = GetFreeSlots(product.BookingDurationId, product.ProductId, day).Any(slot => slot.StartTime == start);
-            if (!isSlot || Overlaps(held, product.ProductId, start, duration.Duration))
+            if (!GetFreeSlots(product.BookingDurationId, product.ProductId, day).Any(slot => slot.StartTime == start))
                 throw new StoreException("time_slot_is_taken", "The time slot is taken.", StatusCodes.Status409Conflict);
-            held.Add((product.ProductId, start, start + duration.Duration));
         }
     }
 
