@@ -31,7 +31,7 @@ namespace GarriLor.Client.Components
 		protected override async Task OnInitializedAsync()
 		{
 			_operatingMode = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(
-				async () => (await WorkingCalendarService.GetWorkingCalendarAsync(CancellationToken.None)).Week,
+				() => WorkingCalendarService.GetOperatingMode(CancellationToken.None),
 				[]);
 		}
 

@@ -22,7 +22,10 @@ namespace GarriLor.Client.Components
         private IReadOnlyCollection<FaqItemDto> _allFaqItems;
         private string _searchText;
 
-        private IEnumerable<FaqItemDto> FaqItems => _allFaqItems;
+        private IEnumerable<FaqItemDto> FaqItems => string.IsNullOrEmpty(_searchText)
+            ? _allFaqItems
+            : _allFaqItems.Where(item => item.Question.Contains(_searchText, StringComparison.OrdinalIgnoreCase)
+                || item.Answer.Contains(_searchText, StringComparison.OrdinalIgnoreCase));
 
         [Inject] private IFaqService FaqService { get; set; }
         [Inject] private LongOperationExecutor LongOperationExecutor { get; set; }

@@ -12,7 +12,7 @@ namespace GarriLor.Client.Components
     /// <summary>
     /// Card for one game mode; Class and Style are passed through from the parent.
     /// </summary>
-    public class GameModeCard : ComponentBase
+    public partial class GameModeCard : ComponentBase
     {
         [Parameter] public GameModeDto GameMode { get; set; }
         [Parameter] public string Class { get; set; }

@@ -11,8 +11,8 @@ using GarriLor.Client.Internal;
 
 namespace GarriLor.Client.Components.GameModePage;
 
-[Route("/gameModes/{GameModeId:guid}")]
-public class GameModePage : ComponentBase
+[Route("/game-modes/{GameModeId:guid}")]
+public partial class GameModePage : ComponentBase
 {
     private GameModeDto? _gameMode;
     private GameModeDto[]? _otherGameModes;
@@ -43,11 +43,11 @@ public class GameModePage : ComponentBase
 
         // A failed load leaves _gameMode null and skips the other-modes request; the other-modes
         // list keeps its earlier value.
-        if ((_gameMode = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(() => GameModesService.GetGameModeByIdAsync(GameModeId))) != null)
+        if ((_gameMode = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(() => GameModesService.GetGameMode(GameModeId, CancellationToken.None))) != null)
         {
             // On error this falls back to an empty array, and the current mode is filtered out of
             // the active list.
-            _otherGameModes = (await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(() => GameModesService.GetActiveGameModesAsync(), Array.Empty<GameModeDto>()))?
+            _otherGameModes = (await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(() => GameModesService.GetGameModes(CancellationToken.None), Array.Empty<GameModeDto>()))?
                 .Where(g => g.Id != GameModeId).ToArray();
         }
 

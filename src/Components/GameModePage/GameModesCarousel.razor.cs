@@ -7,7 +7,7 @@ using GarriLor.Client.Internal;
 
 namespace GarriLor.Client.Components.GameModePage;
 
-public class GameModesCarousel : ComponentBase
+public partial class GameModesCarousel : ComponentBase
 {
     private ItemsPaginatorHelper<GameModeDto> _gameModesPaginator;
 

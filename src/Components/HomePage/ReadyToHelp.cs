@@ -21,7 +21,7 @@ public partial class ReadyToHelp : ComponentBase
     private async Task LoadFaqItemsAsync()
     {
         // On error the list falls back to empty, so the paginator always receives a non-null list.
-        _faqItems = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(() => FaqService.GetAllAsync(), [], showError: true);
+        _faqItems = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(() => FaqService.GetFaqItems(CancellationToken.None), [], showError: true);
     }
 
     private void RenderFaqItems(RenderTreeBuilder builder)

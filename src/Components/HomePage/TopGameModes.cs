@@ -24,7 +24,7 @@ public partial class TopGameModes : ComponentBase
 	private async Task LoadGameModesAsync()
 	{
 		// Errors give an empty list, so the trim below never sees null.
-		_gameModes = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(() => GameModesService.GetAllAsync(), [], showError: true);
+		_gameModes = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(() => GameModesService.GetGameModes(CancellationToken.None), [], showError: true);
 		// The home page shows at most ten modes; the full list is on the game modes page.
 		_gameModes = _gameModes.Take(10).ToList();
 	}
