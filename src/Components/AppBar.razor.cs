@@ -20,23 +20,14 @@ public partial class AppBar : IDisposable
     private ApplicationNavigator ApplicationNavigator { get; set; } = default!;
 
     /// <summary>
-    /// Array order is the order the links appear; the link wrapper type picks how each one is
-    /// rendered.
+    /// Array order is the order the links appear; each link's OpenInNewTab picks how it opens.
     /// </summary>
     private static readonly IApplicationLink[] Links =
     [
-        new ApplicationLiteLink(ApplicationLinks.Deals),
-        new ApplicationLiteLink(ApplicationLinks.Arrival),
-        new ApplicationDocumentLink(ApplicationLinks.Clinic),
-        new ApplicationLiteLink(ApplicationLinks.Waybill),
-        new ApplicationLiteLink(ApplicationLinks.Referral),
-        new ApplicationAsideLocLink(ApplicationLinks.Forms),
-        new ApplicationAsideLiteLink(ApplicationLinks.StatementVerification),
-        new ApplicationAsideLiteLink(ApplicationLinks.ComplaintsRegister),
-        new ApplicationDocumentLink(ApplicationLinks.Relocation),
-        new ApplicationAsideLocLink(ApplicationLinks.KbmBonusReplenishment),
-        new ApplicationAsideLiteLink(ApplicationLinks.About),
-        new ApplicationLiteLink(ApplicationLinks.Contacts)
+        new ApplicationLinks.GameModes(),
+        new ApplicationLinks.Faq(),
+        new ApplicationLinks.Contacts(),
+        new ApplicationLinks.PlayNow()
     ];
 
     /// <summary>

@@ -26,15 +26,15 @@ public partial class AppFooter
     private IStringLocalizer<AppFooter> Localizer { get; set; } = default!;
 
     /// <summary>
-    /// Order sets footer display order; Contacts is used as it is, unlike the wrapped document
-    /// links.
+    /// Order sets footer display order; each link's OpenInNewTab says whether it opens in a new
+    /// tab.
     /// </summary>
     private static readonly IApplicationLink[] Links =
     [
-        new ApplicationDocumentLink(ApplicationLinks.Toc),
-        new ApplicationDocumentLink(ApplicationLinks.PrivacyPolicy),
-        new ApplicationDocumentLink(ApplicationLinks.Disclaimer),
-        ApplicationLinks.Contacts
+        new ApplicationLinks.TermsAndConditions(),
+        new ApplicationLinks.PrivacyPolicy(),
+        new ApplicationLinks.CookiesPolicy(),
+        new ApplicationLinks.Contacts()
     ];
     
     private RenderFragment WeOnMapFragment { get; }

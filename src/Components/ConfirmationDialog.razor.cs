@@ -21,3 +21,13 @@ public partial class ConfirmationDialog
     [Inject]
     private SharedLocalizableStrings SharedLocalizableStrings { get; set; } = null!;
 }
+
+/// <summary>
+/// Canceled is separate from No: it means the dialog was dismissed without an answer.
+/// </summary>
+public enum ConfirmationDialogResult
+{
+    Yes,
+    No,
+    Canceled,
+}

@@ -5,7 +5,7 @@ using GarriLor.Client.Internal;
 
 namespace GarriLor.Client.Components;
 
-public class CookiesPrivacyDialog : ComponentBase
+public partial class CookiesPrivacyDialog : ComponentBase
 {
 	private const string CookiesPrivacySettingsKey = nameof(CookiesPrivacySettings);
 	private CookiesPrivacySettings? _settings;

@@ -8,7 +8,7 @@ namespace GarriLor.Client.Components
     /// <summary>
     /// Layout wrapper that gives a page its title and content area.
     /// </summary>
-    public class PageContainer : ComponentBase
+    public partial class PageContainer : ComponentBase
     {
         [Parameter] public Align TitleAlign { get; set; }
         [Parameter] public bool Flex { get; set; }

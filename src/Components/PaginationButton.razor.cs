@@ -7,7 +7,7 @@ namespace GarriLor.Client.Components
     /// <summary>
     /// Previous or next button; IsPrevious picks which one.
     /// </summary>
-    public class PaginationButton : ComponentBase
+    public partial class PaginationButton : ComponentBase
     {
         [Parameter] public bool IsPrevious { get; set; }
         [Parameter] public bool Disabled { get; set; }

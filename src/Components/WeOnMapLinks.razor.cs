@@ -6,19 +6,25 @@ namespace GarriLor.Client.Components;
 public partial class WeOnMapLinks
 {
     /// <summary>
-    /// Both templates are built once per type and share one Id, coordinate pair and zoom; Google
-    /// takes latitude first, Yandex takes longitude first.
+    /// Both templates are built once per type: a map-location icon and a link to the venue's
+    /// address in that map service.
     /// </summary>
-    private static readonly TextTemplateProcessor.TemplateData GoogleTemplate = new(
-        $"{MapLinks.GoogleRoot}/place/{MapLinks.Id}/@{MapLinks.Latitude},{MapLinks.Longitude},{MapLinks.Zoom}/data=!4m6!3m5!1s{MapLinks.Id}!8m2!3d{MapLinks.Latitude}!4d{MapLinks.Longitude}!16s%2Fg%2F{MapLinks.Id}"
-    );
-    /// <summary>
-    /// %2C, %5B and %5D are an encoded comma and square brackets, so they stay literal in the query
-    /// string.
-    /// </summary>
-    private static readonly TextTemplateProcessor.TemplateData YandexTemplate = new(
-        $"{MapLinks.YandexRoot}?ll={MapLinks.Longitude}%2C{MapLinks.Latitude}&mode=poi&poi%5Bpoint%5D={MapLinks.Longitude}%2C{MapLinks.Latitude}&poi%5Buri%5D=ymapsbm1%3A%2F%2Forg%3Foid%3D{MapLinks.Id}&z={MapLinks.Zoom}"
-    );
+    private static readonly TextTemplateProcessor.TemplateData GoogleTemplate = new()
+    {
+        Items =
+        [
+            new TextTemplateProcessor.AppIcon { IconName = "google-maps-location", Location = TextTemplateProcessor.AppIcon.IconLocation.Left },
+            new TextTemplateProcessor.Link { Href = UiConstants.GoogleAddressLink, DisplayValue = "Google Maps", Target = "_blank" },
+        ]
+    };
+    private static readonly TextTemplateProcessor.TemplateData YandexTemplate = new()
+    {
+        Items =
+        [
+            new TextTemplateProcessor.AppIcon { IconName = "yandex-maps-location", Location = TextTemplateProcessor.AppIcon.IconLocation.Left },
+            new TextTemplateProcessor.Link { Href = UiConstants.YandexAddressLink, DisplayValue = "Yandex Maps", Target = "_blank" },
+        ]
+    };
 
     [Inject]
     private TextTemplateProcessor TextTemplateProcessor { get; set; } = default!;

@@ -53,7 +53,6 @@ public partial class MainLayout : LayoutComponentBase
                 TableHover = "#333338",
                 DividerLight = "#EBEBEF4D",
                 Divider = "#EBEBEF1F",
-                DividerDarken = "#EBEBEF3D",
                 OverlayDark = "#00000099",
                 OverlayLight = "#FFFFFF01",
             }

@@ -7,4 +7,9 @@ public enum RectangleColor
     /// </summary>
     Primary,
     Secondary,
+    Red,
+    Cyan,
+    Orange,
+    Purple,
+    Lime,
 }

@@ -6,7 +6,7 @@ namespace GarriLor.Client.Components.RectangleDecoration;
 /// Positions a group of decorative rectangles; the four edge offsets are passed as raw CSS length
 /// strings and Angle is an integer rotation.
 /// </summary>
-public class RectangleDecorationContainer : ComponentBase
+public partial class RectangleDecorationContainer : ComponentBase
 {
     [Parameter] public string? Left { get; set; }
     [Parameter] public string? Top { get; set; }

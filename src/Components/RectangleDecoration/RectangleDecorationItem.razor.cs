@@ -2,7 +2,7 @@ using Microsoft.AspNetCore.Components;
 
 namespace GarriLor.Client.Components.RectangleDecoration;
 
-public class RectangleDecorationItem : ComponentBase
+public partial class RectangleDecorationItem : ComponentBase
 {
     [Parameter] public RectangleColor Color { get; set; }
 
