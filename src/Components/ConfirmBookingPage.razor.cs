@@ -13,8 +13,8 @@ namespace GarriLor.Client.Components
 	/// Page for confirming an existing booking; BookingId comes from the route and must parse as a
 	/// GUID or the route does not match.
 	/// </summary>
-	[Route("/confirmBooking/{BookingId:guid}")]
-	public class ConfirmBookingPage : ComponentBase
+	[Route("/confirm-booking/{BookingId:guid}")]
+	public partial class ConfirmBookingPage : ComponentBase
 	{
 		[Parameter]
 		public Guid BookingId { get; set; }
@@ -59,11 +59,11 @@ namespace GarriLor.Client.Components
 			_agreementText = TextTemplateProcessor.CreateRenderFragment(Localizer["AgreementTemplate"]);
 
 			var bookingDurations = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(
-				() => BookingDurationsService.GetBookingDurationsAsync(CancellationToken.None),
+				() => BookingDurationsService.GetBookingDurations(CancellationToken.None),
 				[]);
 
 			_booking = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(
-				() => BookingService.GetBookingAsync(BookingId, CancellationToken.None));
+				() => BookingService.GetBooking(BookingId, CancellationToken.None));
 
 			if (_booking is not null)
 			{
@@ -77,11 +77,12 @@ namespace GarriLor.Client.Components
 						seed: (StartingTimeUtc: DateTime.MinValue, TotalBookingDuration: TimeSpan.Zero),
 						func: (aggregate, product) =>
 						{
-							// First throws if a product has no matching duration entry, which
-							// includes the case where loading the durations failed and the empty
-							// fallback was used.
+							// The product's own duration is found by its BookingDurationId, since a
+							// product may have several durations. First throws if a product has no
+							// matching duration entry, which includes the case where loading the
+							// durations failed and the empty fallback was used.
 							var currentBookingDuration = bookingDurations
-								.First(bookingDuration => bookingDuration.ProductId == product.ProductId);
+								.First(bookingDuration => bookingDuration.Id == product.BookingDurationId);
 
 							// The next product begins at the later of its own start and the
 							// previous product's end. Example: the previous one ends at 10:30 and

@@ -14,8 +14,8 @@ namespace GarriLor.Client.Components
     /// <summary>
     /// The guid constraint means a BookingId that is not a guid never reaches this page.
     /// </summary>
-    [Route("/paymentFailed/{BookingId:guid}")]
-    public class PaymentFailedPage : ComponentBase
+    [Route("/payment-failed/{BookingId:guid}")]
+    public partial class PaymentFailedPage : ComponentBase
     {
         /// <summary>
         /// Null while loading, and also after a failed load because null is the fallback value
@@ -61,7 +61,7 @@ namespace GarriLor.Client.Components
             }
         }
 
-        private async Task<BookingDto> LoadBookingAsync() => await BookingService.GetByIdAsync(BookingId);
+        private async Task<BookingDto> LoadBookingAsync() => await BookingService.GetBooking(BookingId, CancellationToken.None);
 
         private async Task<Guid?> RecreateBookingAsync()
         {

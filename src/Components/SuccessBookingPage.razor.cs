@@ -8,7 +8,7 @@ using GarriLor.Client.Internal;
 
 namespace GarriLor.Client.Components;
 
-[Route("/successBooking/{BookingId:guid}")]
+[Route("/success-booking/{BookingId:guid}")]
 public partial class SuccessBookingPage
 {
     /// <summary>
@@ -40,8 +40,8 @@ public partial class SuccessBookingPage
     protected override async Task OnInitializedAsync()
     {
         _successfulPaymentFragment = TextTemplateProcessor.CreateRenderFragment(Localizer["SuccessfulPaymentTemplate"]);
-        _howToPrepareFaqItem = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(() => FaqService.GetFaqItemAsync(HowToPrepareFaqItemId));
-        _booking = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(() => BookingService.GetBookingAsync(BookingId));
+        _howToPrepareFaqItem = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(() => FaqService.GetFaqItem(HowToPrepareFaqItemId, CancellationToken.None));
+        _booking = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(() => BookingService.GetBooking(BookingId, CancellationToken.None));
         
         // The template key comes from the booking type, e.g. type "Party" gives
         // "PartyDescriptionTemplate". It is skipped when the booking failed to load, so the

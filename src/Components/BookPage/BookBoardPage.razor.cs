@@ -1,9 +1,10 @@
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.Extensions.Localization;
 
 namespace GarriLor.Client.Components.BookPage;
 
-[Route("/bookBoard")]
+[Route("/book-board")]
 public class BookBoardPage : BaseBookPage
 {
     [Inject] private IStringLocalizer<BookBoardPage> Localizer { get; set; }
@@ -21,5 +22,15 @@ public class BookBoardPage : BaseBookPage
     {
         AddProduct(selectedFreeTimeSlot);
         await NavigateToConfirmBooking();
+    }
+
+    private void HandleSelectTimeSlot(RenderTreeBuilder builder)
+    {
+        builder.OpenComponent<FreeTimeSlotSelector>(0);
+        builder.AddComponentParameter(1, nameof(FreeTimeSlotSelector.ProductId), ProductId);
+        builder.AddComponentParameter(2, nameof(FreeTimeSlotSelector.BookingDate), BookingDate);
+        builder.AddComponentParameter(3, nameof(FreeTimeSlotSelector.BookingDurationId), BookingDurationId);
+        builder.AddComponentParameter(4, nameof(FreeTimeSlotSelector.OnSelect), EventCallback.Factory.Create<BpmServices.Contracts.TimeSlotDto>(this, OnSelectedTimeSlotChanged));
+        builder.CloseComponent();
     }
 }

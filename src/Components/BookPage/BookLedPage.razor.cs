@@ -2,7 +2,7 @@ using Microsoft.AspNetCore.Components;
 
 namespace GarriLor.Client.Components.BookPage;
 
-[Route("/bookLed")]
+[Route("/book-led")]
 public class BookLedPage : BaseBookPage
 {
     [Inject] private Microsoft.Extensions.Localization.IStringLocalizer<BookLedPage> Localizer { get; set; }
@@ -18,4 +18,14 @@ public class BookLedPage : BaseBookPage
         AddProduct(selectedFreeTimeSlot, GameModeId);
         await NavigateToConfirmBooking();
     }
+
+    private RenderFragment RenderSelectGameMode() => builder =>
+    {
+        builder.OpenComponent<FreeTimeSlotSelector>(0);
+        builder.AddComponentParameter(1, nameof(FreeTimeSlotSelector.ProductId), ProductId);
+        builder.AddComponentParameter(2, nameof(FreeTimeSlotSelector.BookingDate), BookingDate);
+        builder.AddComponentParameter(3, nameof(FreeTimeSlotSelector.BookingDurationId), BookingDurationId);
+        builder.AddComponentParameter(4, nameof(FreeTimeSlotSelector.OnSelect), EventCallback.Factory.Create<BpmServices.Contracts.TimeSlotDto>(this, OnSelectedTimeSlotChanged));
+        builder.CloseComponent();
+    };
 }

@@ -1,4 +1,3 @@
-using System.Net.Http.Json;
 using BpmServices.Contracts;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Localization;
@@ -84,7 +83,11 @@ public partial class FreeTimeSlotSelector
         // earlier day. On a failed request the executor yields an empty array instead of throwing.
         _freeTimeSlots = BookingDate.HasValue
             ? await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(
-                () => BookingTimeSlotsService.GetFreeTimeSlotsAsync(ProductId, BookingDate.Value),
+                () => BookingTimeSlotsService.GetFreeTimeSlots(
+                    SelectedBookingDuration.Id,
+                    new DateOnlyDto(BookingDate.Value.Year, BookingDate.Value.Month, BookingDate.Value.Day),
+                    ProductId,
+                    CancellationToken.None),
                 Array.Empty<TimeSlotDto>())
             : Array.Empty<TimeSlotDto>();
 
@@ -96,7 +99,10 @@ public partial class FreeTimeSlotSelector
 
     private async Task UpdateBookingDurations()
         => _bookingDurations = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(
-            BookingDurationsService.GetBookingDurationsAsync, Array.Empty<BookingDurationDto>());
+            async () => (await BookingDurationsService.GetBookingDurations(CancellationToken.None))
+                .Where(bookingDuration => bookingDuration.ProductId == ProductId)
+                .ToArray(),
+            Array.Empty<BookingDurationDto>());
 
     private async Task UpdateSelectedBookingDuration()
     {
@@ -113,8 +119,8 @@ public partial class FreeTimeSlotSelector
     private async Task UpdateDaysWithFreeSlots()
         => DaysWithFreeSlots = SelectedBookingDuration is not null
             ? await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(
-                () => BookingTimeSlotsService.GetDaysWithFreeTimeSlotsAsync(
-                    ProductId, SelectedBookingDuration.Id),
+                () => BookingTimeSlotsService.GetDaysWithFreeSlots(
+                    SelectedBookingDuration.Id, ProductId, CancellationToken.None),
                 Array.Empty<DateOnlyDto>())
             : Array.Empty<DateOnlyDto>();
 

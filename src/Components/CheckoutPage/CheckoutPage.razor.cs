@@ -51,12 +51,12 @@ namespace GarriLor.Client.Components.CheckoutPage
         private bool IsBeingPaid => _booking.Status == BookingStatus.BeingPaid;
         private bool IsPaymentExpiredOrCanceled => _booking.Status is BookingStatus.Canceled or BookingStatus.Expired;
         /// <summary>
-        /// Any booking type other than LEDPanel is displayed with the Sciburator label.
+        /// Any booking type other than LedPanels is displayed with the BoardGames label.
         /// </summary>
-        private string BookingTypeDisplayValue => _booking.Type switch
+        private string BookingTypeDisplayValue => _booking.GetBookingType() switch
         {
-            BookingType.LEDPanel => Localizer[nameof(BookingType.LEDPanel)],
-            _ => Localizer[nameof(BookingType.Sciburator)]
+            BookingType.LedPanels => Localizer[nameof(BookingType.LedPanels)],
+            _ => Localizer[nameof(BookingType.BoardGames)]
         };
         private IEnumerable<string> CarouselImages => LedPanelsCarouselImages;
         protected override async Task OnInitializedAsync()
@@ -113,7 +113,7 @@ namespace GarriLor.Client.Components.CheckoutPage
             // off in that case.
             if (ApplicationUrlHelper.GetPathWithoutCulture(currentUri).Equals(ApplicationUrlHelper.GetPathWithoutCulture(attemptedUri), StringComparison.Ordinal))
                 await JsWindowService.DisableConfirmationDialogOnTabCloseAsync();
-            else if (await DialogService.ShowConfirmationDialogAsync(Localizer["LeavePageDialogTitle"], Localizer["LeavePageDialogTitleQuestion"]) == ConfirmationDialogResult.Confirm)
+            else if (await DialogService.ShowConfirmationDialog(Localizer["LeavePageDialogTitle"], Localizer["LeavePageDialogTitleQuestion"]) == ConfirmationDialogResult.Yes)
                 await CancelBooking();
             else
                 ctx.PreventNavigation();
@@ -132,8 +132,8 @@ namespace GarriLor.Client.Components.CheckoutPage
             __builder4.CloseComponent();
             // Products are sorted by start time, and element 0 is taken as the earliest. The
             // booking must therefore contain at least one product.
-            var orderedProducts = _booking.Products.OrderBy(x => x.BookingTime).ToList();
-            firstBookingTime = WorkingTimeZone.AdjustDateTime(orderedProducts[0].BookingTime);
+            var orderedProducts = _booking.Products.OrderBy(x => x.StartingDateUtc).ToList();
+            firstBookingTime = WorkingTimeZone.AdjustDateTime(orderedProducts[0].StartingDateUtc);
             // An end time is added to the heading only for a single product, for example " (14:00
             // - 14:30)" for a 30-minute slot. Bookings with several products list each slot with
             // its own range below.
@@ -151,11 +151,11 @@ namespace GarriLor.Client.Components.CheckoutPage
             {
                 foreach (BookingProductDto bookingItem in orderedProducts)
                 {
-                    // Only the panel games product id is shown as LEDPanel; every other product is
-                    // labelled Sciburator.
-                    LocalizedString bookingProductDisplay = Localizer[(bookingItem.ProductId == ProductConstants.PanelGamesId ? BookingType.LEDPanel : BookingType.Sciburator).ToString()];
+                    // Only the panel games product id is shown as LedPanels; every other product is
+                    // labelled BoardGames.
+                    LocalizedString bookingProductDisplay = Localizer[(bookingItem.ProductId == ProductConstants.PanelGamesId ? BookingType.LedPanels : BookingType.BoardGames).ToString()];
                     int itemDurationMin = GetBookingDurationMinutes(bookingItem.BookingDurationId);
-                    DateTimeOffset startBookingTime = WorkingTimeZone.AdjustDateTime(bookingItem.BookingTime);
+                    DateTimeOffset startBookingTime = WorkingTimeZone.AdjustDateTime(bookingItem.StartingDateUtc);
                     DateTimeOffset endBookingTime = startBookingTime.AddMinutes(itemDurationMin);
                     __builder4.OpenComponent<global::MudBlazor.MudText>(43);
                     __builder4.AddComponentParameter(44, "Typo", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Typo>(global::MudBlazor.Typo.body2));
@@ -199,7 +199,7 @@ namespace GarriLor.Client.Components.CheckoutPage
                     CloseOnEscapeKey = false,
                     CloseButton = false,
                     NoHeader = true,
-                    DisableBackdropClick = true
+                    BackdropClick = false
                 });
             DialogResult dialogResult = await dialogRef.Result;
             // The waiting dialog's result data is cast to an application link, so that dialog must
@@ -209,7 +209,7 @@ namespace GarriLor.Client.Components.CheckoutPage
         }
         private async Task PayBooking()
         {
-            StartPaymentResponse paymentResponse = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(() => BookingService.StartPayment(this.BookingId));
+            StartPaymentResponse paymentResponse = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(() => BookingService.StartPayment(this.BookingId, CancellationToken.None));
             // A null response means starting the payment failed; no payment window is opened and
             // the booking is not reloaded.
             if (paymentResponse == null)
@@ -217,13 +217,13 @@ namespace GarriLor.Client.Components.CheckoutPage
             await this.JsWindowService.OpenAsync(paymentResponse.PaymentUri.ToString());
             // The booking is reloaded after the payment window opens, so its new status (for
             // example BeingPaid) drives the dialog shown after the next render.
-            BookingDto booking = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(() => BookingService.GetBooking(this.BookingId));
+            BookingDto booking = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(() => BookingService.GetBooking(this.BookingId, CancellationToken.None));
             this._booking = booking;
         }
         private async Task CancelBookingWithConfirmationDialog()
         {
-            ConfirmationDialogResult confirmationDialogResult = await DialogService.ShowConfirmationDialogAsync(Localizer["CancelBookingDialogTitle"], Localizer["CancelBookingDialogQuestion"]);
-            if (confirmationDialogResult != ConfirmationDialogResult.Confirm)
+            ConfirmationDialogResult confirmationDialogResult = await DialogService.ShowConfirmationDialog(Localizer["CancelBookingDialogTitle"], Localizer["CancelBookingDialogQuestion"]);
+            if (confirmationDialogResult != ConfirmationDialogResult.Yes)
                 return;
             // Nothing more happens if the cancellation did not succeed, so the customer stays on
             // the checkout page.
@@ -235,11 +235,11 @@ namespace GarriLor.Client.Components.CheckoutPage
             await Task.Delay(500);
             NavigateToBookingPage();
         }
-        private void NavigateToBookingPage() => NavigationManager.NavigateTo(GarriLor.Client.Routing.Routes.Booking);
+        private void NavigateToBookingPage() => ForceNavigate(_booking.GetBookingPageLink());
         /// <summary>
         /// First throws when the id is not among the loaded durations. That includes the case where
         /// loading failed and the list fell back to empty.
         /// </summary>
-        private int GetBookingDurationMinutes(Guid bookingDurationId) => this._bookingDurations.First(x => x.Id == bookingDurationId).DurationInMinutes;
+        private int GetBookingDurationMinutes(Guid bookingDurationId) => (int)this._bookingDurations.First(x => x.Id == bookingDurationId).Duration.TotalMinutes;
     }
 }

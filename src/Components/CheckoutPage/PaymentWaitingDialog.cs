@@ -41,16 +41,16 @@ public partial class PaymentWaitingDialog : ComponentBase, IDisposable
 		{
 			// A failed fetch yields null and is retried on the next tick instead of failing the
 			// payment.
-			var booking = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(() => BookingService.GetByIdAsync(BookingId));
+			var booking = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(() => BookingService.GetBooking(BookingId, CancellationToken.None));
 			if (booking is null)
 				continue;
 
 			// BeingPaid keeps polling, Paid leads to success, and any other status counts as a
 			// failed payment.
-			IApplicationLink? paymentResponse = booking.StatusId switch
+			IApplicationLink? paymentResponse = booking.Status switch
 			{
-				var statusId when statusId == BpmServices.Contracts.BookingStatusConstants.BeingPaid => null,
-				var statusId when statusId == BpmServices.Contracts.BookingStatusConstants.Paid => new SuccessBooking(BookingId),
+				var statusId when statusId == BpmServices.Contracts.BookingStatus.BeingPaid => null,
+				var statusId when statusId == BpmServices.Contracts.BookingStatus.Paid => new SuccessBooking(BookingId),
 				_ => new PaymentFailed(BookingId)
 			};
 
@@ -67,7 +67,7 @@ public partial class PaymentWaitingDialog : ComponentBase, IDisposable
 	private async Task StartPaymentAsync()
 	{
 		// On error the executor returns null and shows the error, so no window is opened.
-		var paymentResponse = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(() => BookingService.StartPaymentProcessAsync(BookingId), showError: true);
+		var paymentResponse = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(() => BookingService.StartPayment(BookingId, CancellationToken.None), showError: true);
 		if (paymentResponse is not null)
 			await JsWindowService.OpenAsync(paymentResponse.PaymentUri.ToString());
 	}
