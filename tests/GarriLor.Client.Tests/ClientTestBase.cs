@@ -26,7 +26,8 @@ public abstract class ClientTestBase : BunitContext, IClassFixture<WebApplicatio
             .AddJsonFile(Path.Combine(AppContext.BaseDirectory, "wwwroot", "appsettings.json"), optional: false)
             .Build());
         Services.AddCommonClientAndServerServices();
-        Services.TryAddScoped(_ => backend.CreateClient());
+        // bUnit registers a placeholder HttpClient first, so this one is added rather than tried.
+        Services.AddScoped(_ => backend.CreateClient());
         Services.TryAddScoped<IBookingService, BookingService>();
         Services.TryAddScoped<IGameModesService, GameModesService>();
         Services.TryAddScoped<IWorkingCalendarService, WorkingCalendarService>();
