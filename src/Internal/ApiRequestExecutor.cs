@@ -11,7 +11,7 @@ internal sealed class ApiRequestExecutor
 
     private const string JsonDecodeErrorCode = "json_decode_error";
 
-    public ApiRequestExecutor(HttpClient httpClient, ErrorPresenter errorPresenter, ILogger logger)
+    public ApiRequestExecutor(HttpClient httpClient, ErrorPresenter errorPresenter, ILogger? logger = null)
     {
         _httpClient = httpClient;
     }
