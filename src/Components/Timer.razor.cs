@@ -12,9 +12,10 @@ public partial class Timer : IDisposable
 
     /// <summary>
     /// Counts down once per second while Value is positive. It subtracts the measured elapsed time
-    /// rather than a fixed second, so late ticks are taken into account.
+    /// rather than a fixed second, so late ticks are taken into account. It starts once, as a
+    /// parent's re-render must not start a second wait on the same PeriodicTimer.
     /// </summary>
-    protected override async Task OnParametersSetAsync()
+    protected override async Task OnInitializedAsync()
     {
         while (Value > TimeSpan.Zero)
         {
