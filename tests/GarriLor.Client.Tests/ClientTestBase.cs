@@ -1,4 +1,9 @@
 using Bunit;
+using BpmServices.Contracts;
+using BpmServices.Server;
+using Microsoft.AspNetCore.Components;
+using MudBlazor;
+using GarriLor.Client.Components;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
@@ -13,7 +18,7 @@ namespace GarriLor.Client.Tests;
 /// A bUnit context whose container is joined as Program joins it, with the backend stand-in
 /// running in the test process; only the browser's "CultureService" script module is stood in for.
 /// </summary>
-public abstract class ClientTestBase : BunitContext, IClassFixture<WebApplicationFactory<global::Program>>
+public abstract class ClientTestBase : BunitContext, IClassFixture<WebApplicationFactory<global::Program>>, IAsyncLifetime
 {
     protected const string SupportedCulturesJson =
         """[{"name":"en","displayName":"English","languageName":"English"},{"name":"ka","displayName":"ქართული","languageName":"Georgian"},{"name":"ru","displayName":"Русский","languageName":"Russian"}]""";
@@ -40,4 +45,56 @@ public abstract class ClientTestBase : BunitContext, IClassFixture<WebApplicatio
     }
 
     protected WebApplicationFactory<global::Program> Backend { get; }
+
+    Task IAsyncLifetime.InitializeAsync() => Task.CompletedTask;
+
+    // MudBlazor's services dispose only asynchronously.
+    Task IAsyncLifetime.DisposeAsync() => DisposeAsync().AsTask();
+
+    protected VenueStore Store => Backend.Services.GetRequiredService<VenueStore>();
+
+    protected NavigationManager Navigation => Services.GetRequiredService<NavigationManager>();
+
+    /// <summary>
+    /// The program's root component, opened at the given address.
+    /// </summary>
+    protected IRenderedComponent<RoutesWithBreakpoint> RenderApp(string uri, Breakpoint breakpoint = Breakpoint.Md)
+    {
+        Navigation.NavigateTo(uri);
+        return Render<RoutesWithBreakpoint>(parameters => parameters.Add(root => root.InitialBreakpoint, breakpoint));
+    }
+
+    /// <summary>
+    /// A booking made through the stand-in at the first free slot of the day after tomorrow, in the
+    /// venue's time.
+    /// </summary>
+    protected Guid CreateBooking(Guid productId, bool confirm = true, VenueStore? store = null)
+    {
+        store ??= Store;
+        var duration = Store.Durations.First(duration => duration.ProductId == productId);
+        var slot = store.GetFreeSlots(duration.Id, productId, VenueDay(2))[0];
+        var id = store.CreateBooking([new BookingProductDto(productId, slot.StartTime, duration.Id, null)]);
+        if (confirm)
+        {
+            store.ConfirmBooking(id, new ConfirmBookingRequest(id, "Anna", null, null));
+        }
+
+        return id;
+    }
+
+    /// <summary>
+    /// Clicks the rendered button whose text holds the given text, once there is one enabled.
+    /// </summary>
+    protected static void ClickButton(IRenderedComponent<IComponent> cut, string text)
+    {
+        bool IsWanted(AngleSharp.Dom.IElement button) => button.TextContent.Contains(text) && !button.HasAttribute("disabled");
+        cut.WaitForAssertion(() => Assert.Contains(cut.FindAll("button"), IsWanted), TimeSpan.FromSeconds(5));
+        cut.FindAll("button").First(IsWanted).Click();
+    }
+
+    protected void WaitForUri(IRenderedComponent<IComponent> cut, string uriEnd, int seconds = 5)
+        => cut.WaitForAssertion(() => Assert.EndsWith(uriEnd, Navigation.Uri), TimeSpan.FromSeconds(seconds));
+
+    protected DateOnly VenueDay(int daysFromToday)
+        => DateOnly.FromDateTime(DateTime.UtcNow + Store.TimeZone.UtcOffset).AddDays(daysFromToday);
 }
