@@ -3,6 +3,7 @@ using BpmServices.Contracts;
 using BpmServices.Server;
 using Microsoft.AspNetCore.Components;
 using MudBlazor;
+using MudBlazor.Services;
 using GarriLor.Client.Components;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.Configuration;
@@ -56,12 +57,15 @@ public abstract class ClientTestBase : BunitContext, IClassFixture<WebApplicatio
     protected NavigationManager Navigation => Services.GetRequiredService<NavigationManager>();
 
     /// <summary>
-    /// The program's root component, opened at the given address.
+    /// The program's root component, opened at the given address in a desktop or a phone-sized
+    /// window (MudBlazor reads the window's size through the browser).
     /// </summary>
-    protected IRenderedComponent<RoutesWithBreakpoint> RenderApp(string uri, Breakpoint breakpoint = Breakpoint.Md)
+    protected IRenderedComponent<RoutesWithBreakpoint> RenderApp(string uri, bool phone = false)
     {
+        JSInterop.Setup<BrowserWindowSize>("mudResizeListener.getBrowserWindowSize")
+            .SetResult(new BrowserWindowSize { Width = phone ? 390 : 1280, Height = 900 });
         Navigation.NavigateTo(uri);
-        return Render<RoutesWithBreakpoint>(parameters => parameters.Add(root => root.InitialBreakpoint, breakpoint));
+        return Render<RoutesWithBreakpoint>();
     }
 
     /// <summary>
