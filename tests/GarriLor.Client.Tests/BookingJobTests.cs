@@ -42,17 +42,17 @@ public sealed class BookingJobTests(WebApplicationFactory<global::Program> backe
     {
         var app = RenderApp("/book-party");
         var selector = app.WaitForComponent<FreeTimeSlotSelector>();
-        selector.WaitForAssertion(() => Assert.Contains("2 h", selector.Find(".mud-select").TextContent), TimeSpan.FromSeconds(5));
+        selector.WaitForAssertion(() => Assert.Contains("2 h", selector.Find(".mud-select").TextContent));
         await selector.InvokeAsync(() => selector.FindComponent<MudDatePicker>().Instance.DateChanged.InvokeAsync(VenueDay(2).ToDateTime(TimeOnly.MinValue)));
-        selector.WaitForAssertion(() => Assert.True(selector.FindComponent<FreeTimeSlots>().FindAll("button").Count > 1), TimeSpan.FromSeconds(5));
+        selector.WaitForAssertion(() => Assert.True(selector.FindComponent<FreeTimeSlots>().FindAll("button").Count > 1));
         var firstSlotText = selector.FindComponent<FreeTimeSlots>().FindAll("button")[0].TextContent;
         selector.FindComponent<FreeTimeSlots>().FindAll("button")[0].Click();
 
-        app.WaitForAssertion(() => Assert.True(app.FindComponent<FreeTimeSlotSelector>().Instance.DisableDaySelection), TimeSpan.FromSeconds(5));
+        app.WaitForAssertion(() => Assert.True(app.FindComponent<FreeTimeSlotSelector>().Instance.DisableDaySelection));
         var second = app.FindComponent<FreeTimeSlotSelector>();
-        second.WaitForAssertion(() => Assert.Equal([firstSlotText], second.FindComponent<FreeTimeSlots>().FindAll("button").Select(button => button.TextContent)), TimeSpan.FromSeconds(5));
+        second.WaitForAssertion(() => Assert.Equal([firstSlotText], second.FindComponent<FreeTimeSlots>().FindAll("button").Select(button => button.TextContent)));
         second.FindComponent<FreeTimeSlots>().FindAll("button")[0].Click();
-        app.WaitForAssertion(() => Assert.Contains("/confirm-booking/", Navigation.Uri), TimeSpan.FromSeconds(5));
+        app.WaitForAssertion(() => Assert.Contains("/confirm-booking/", Navigation.Uri));
 
         var products = Store.GetBooking(Guid.Parse(Navigation.Uri.Split('/')[^1])).Products;
         Assert.Equal(2, products.Length);
@@ -66,16 +66,16 @@ public sealed class BookingJobTests(WebApplicationFactory<global::Program> backe
         JSInterop.Setup<int>("getValidationError").SetResult(2);
         JSInterop.Setup<string>("getNumber").SetResult("+99555");
         var app = RenderApp($"/confirm-booking/{bookingId}");
-        app.WaitForAssertion(() => Assert.Contains("LED-panel game", app.Markup), TimeSpan.FromSeconds(5));
+        app.WaitForAssertion(() => Assert.Contains("LED-panel game", app.Markup));
         Assert.Contains("1 h", app.Markup);
         var inputs = app.FindAll("input.mud-input-slot");
         inputs[2].Input("+99555");
-        app.WaitForAssertion(() => Assert.Contains("The phone number is too short", app.Markup), TimeSpan.FromSeconds(5));
+        app.WaitForAssertion(() => Assert.Contains("The phone number is too short", app.Markup));
         JSInterop.Setup<int>("getValidationError").SetResult(0);
         JSInterop.Setup<string>("getNumber").SetResult("+995555123456");
         inputs[2].Input("+995555123456");
         inputs[1].Input("anna@example.com");
-        app.WaitForAssertion(() => Assert.DoesNotContain("The phone number is too short", app.Markup), TimeSpan.FromSeconds(5));
+        app.WaitForAssertion(() => Assert.DoesNotContain("The phone number is too short", app.Markup));
 
         Assert.True(app.FindAll("button").Single(button => button.TextContent.Contains("Confirm")).HasAttribute("disabled"));
         Assert.Equal(BookingStatus.Created, Store.GetBooking(bookingId).Status);
@@ -96,7 +96,7 @@ public sealed class BookingJobTests(WebApplicationFactory<global::Program> backe
 
         ClickButton(app, "Pay");
 
-        app.WaitForAssertion(() => Assert.Contains("Waiting for your payment", app.Markup), TimeSpan.FromSeconds(5));
+        app.WaitForAssertion(() => Assert.Contains("Waiting for your payment", app.Markup));
         var opened = Assert.Single(JSInterop.Invocations, invocation => invocation.Identifier == "open");
         Assert.EndsWith($"/payment/{bookingId}", (string)opened.Arguments[0]!);
         Assert.Equal(BookingStatus.BeingPaid, Store.GetBooking(bookingId).Status);
@@ -123,7 +123,7 @@ public sealed class BookingJobTests(WebApplicationFactory<global::Program> backe
     {
         var bookingId = CreateBooking(VenueStore.LedProductId);
         var app = RenderApp($"/checkout/{bookingId}");
-        app.WaitForAssertion(() => Assert.Contains("Your booking", app.Markup), TimeSpan.FromSeconds(5));
+        app.WaitForAssertion(() => Assert.Contains("Your booking", app.Markup));
 
         var leaving = app.InvokeAsync(() => Navigation.NavigateTo("/faq"));
         ClickButton(app, "Yes");
@@ -142,7 +142,7 @@ public sealed class BookingJobTests(WebApplicationFactory<global::Program> backe
         await Task.Delay(TimeSpan.FromSeconds(1));
         var app = RenderApp($"/checkout/{bookingId}");
 
-        app.WaitForAssertion(() => Assert.Contains("The time to pay for this booking has run out", app.Markup), TimeSpan.FromSeconds(5));
+        app.WaitForAssertion(() => Assert.Contains("The time to pay for this booking has run out", app.Markup));
         ClickButton(app, "OK");
 
         WaitForUri(app, "/book-party");
@@ -155,7 +155,7 @@ public sealed class BookingJobTests(WebApplicationFactory<global::Program> backe
 
         var app = RenderApp($"/success-booking/{bookingId}");
 
-        app.WaitForAssertion(() => Assert.Contains(Store.GetFaqItem(Guid.Parse("06aaf82d-516e-4ecc-9c99-dfb8288ba3d9")).Answer, app.Markup), TimeSpan.FromSeconds(5));
+        app.WaitForAssertion(() => Assert.Contains(Store.GetFaqItem(Guid.Parse("06aaf82d-516e-4ecc-9c99-dfb8288ba3d9")).Answer, app.Markup));
         Assert.Contains("Your payment was successful", app.Markup);
         Assert.Contains("Your LED-panel game session is booked", app.Markup);
     }
@@ -169,7 +169,7 @@ public sealed class BookingJobTests(WebApplicationFactory<global::Program> backe
 
         ClickButton(app, "Try again");
 
-        app.WaitForAssertion(() => Assert.Contains("/checkout/", Navigation.Uri), TimeSpan.FromSeconds(5));
+        app.WaitForAssertion(() => Assert.Contains("/checkout/", Navigation.Uri));
         var newBooking = Store.GetBooking(Guid.Parse(Navigation.Uri.Split('/')[^1]));
         Assert.NotEqual(bookingId, newBooking.Id);
         Assert.Equal((BookingStatus.Confirmed, Store.GetBooking(bookingId).Products[0]), (newBooking.Status, newBooking.Products[0]));
@@ -178,12 +178,12 @@ public sealed class BookingJobTests(WebApplicationFactory<global::Program> backe
     private async Task<Guid> PickDayAndFirstSlot(IRenderedComponent<RoutesWithBreakpoint> app)
     {
         var selector = app.WaitForComponent<FreeTimeSlotSelector>();
-        selector.WaitForAssertion(() => Assert.Contains("1 h", selector.Find(".mud-select").TextContent), TimeSpan.FromSeconds(5));
+        selector.WaitForAssertion(() => Assert.Contains("1 h", selector.Find(".mud-select").TextContent));
         var day = VenueDay(2).ToDateTime(TimeOnly.MinValue);
         await selector.InvokeAsync(() => selector.FindComponent<MudDatePicker>().Instance.DateChanged.InvokeAsync(day));
-        selector.WaitForAssertion(() => Assert.NotEmpty(selector.FindComponent<FreeTimeSlots>().FindAll("button")), TimeSpan.FromSeconds(5));
+        selector.WaitForAssertion(() => Assert.NotEmpty(selector.FindComponent<FreeTimeSlots>().FindAll("button")));
         selector.FindComponent<FreeTimeSlots>().FindAll("button")[0].Click();
-        app.WaitForAssertion(() => Assert.Contains("/confirm-booking/", Navigation.Uri), TimeSpan.FromSeconds(5));
+        app.WaitForAssertion(() => Assert.Contains("/confirm-booking/", Navigation.Uri));
         return Guid.Parse(Navigation.Uri.Split('/')[^1]);
     }
 }

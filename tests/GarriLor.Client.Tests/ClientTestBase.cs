@@ -27,6 +27,8 @@ public abstract class ClientTestBase : BunitContext, IClassFixture<WebApplicatio
     protected ClientTestBase(WebApplicationFactory<global::Program> backend, string pageCulture = "en")
     {
         Backend = backend;
+        // Pages load from the backend over HTTP, so what they show may take a moment.
+        DefaultWaitTimeout = TimeSpan.FromSeconds(5);
         JSInterop.Mode = JSRuntimeMode.Loose;
         Services.AddSingleton<IConfiguration>(new ConfigurationBuilder()
             .AddJsonFile(Path.Combine(AppContext.BaseDirectory, "wwwroot", "appsettings.json"), optional: false)
@@ -92,7 +94,7 @@ public abstract class ClientTestBase : BunitContext, IClassFixture<WebApplicatio
     protected static void ClickButton(IRenderedComponent<IComponent> cut, string text)
     {
         bool IsWanted(AngleSharp.Dom.IElement button) => button.TextContent.Contains(text) && !button.HasAttribute("disabled");
-        cut.WaitForAssertion(() => Assert.Contains(cut.FindAll("button"), IsWanted), TimeSpan.FromSeconds(5));
+        cut.WaitForAssertion(() => Assert.Contains(cut.FindAll("button"), IsWanted));
         cut.FindAll("button").First(IsWanted).Click();
     }
 

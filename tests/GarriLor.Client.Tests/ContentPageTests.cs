@@ -18,15 +18,12 @@ public sealed class ContentPageTests(WebApplicationFactory<global::Program> back
     public void Home_ShowsTenTopGameModesPagedStepsAndFaqAnswers_AndACardOpensItsGameMode()
     {
         var app = RenderApp("/");
-        app.WaitForAssertion(() => Assert.Equal(3, app.FindComponents<TopGameModeCard>().Count), TimeSpan.FromSeconds(5));
-        var seen = new List<string>();
-        for (var page = 0; page < 5; page++)
+        foreach (var page in Store.GameModes.Take(10).Chunk(3))
         {
-            seen.AddRange(app.FindComponents<TopGameModeCard>().Select(card => card.Instance.GameMode.Name));
+            app.WaitForAssertion(() => Assert.Equal(page.Select(mode => mode.Name), app.FindComponents<TopGameModeCard>().Select(card => card.Instance.GameMode.Name)));
             app.FindComponent<TopGameModes>().FindAll("button").Last().Click();
         }
 
-        Assert.Equal(Store.GameModes.Take(10).Select(mode => mode.Name), seen.Distinct());
         Assert.Equal(4, app.FindComponents<StartPlayAlgorithmCard>().Count);
         Assert.Equal(6, app.FindAll("img[src^='images/logos/']").Count);
         Assert.DoesNotContain(Store.FaqItems[1].Answer, app.Markup);
@@ -42,9 +39,8 @@ public sealed class ContentPageTests(WebApplicationFactory<global::Program> back
     public void SelectEntertainment_ShowsEachDescriptionAndAge_AndAButtonOpensItsBookingPage()
     {
         var app = RenderApp("/selectEntertainment");
-        app.WaitForAssertion(() => Assert.Equal(3, app.FindComponents<Components.SelectEntertainmentPage.EntertainmentContainer>().Count));
+        app.WaitForAssertion(() => Assert.Contains("Team games on interactive LED panels", app.Markup));
 
-        Assert.Contains("Team games on interactive LED panels", app.Markup);
         Assert.Contains("A large collection of board games", app.Markup);
         Assert.Contains("A private room for your party", app.Markup);
         Assert.Equal(3, app.FindAll("p").Count(text => text.TextContent == "Age: 6+"));
@@ -56,15 +52,11 @@ public sealed class ContentPageTests(WebApplicationFactory<global::Program> back
     public void GameModes_ShowsEveryGameModePagedByTheScreensWidth()
     {
         var app = RenderApp("/game-modes", phone: true);
-        app.WaitForAssertion(() => Assert.Equal(2, app.FindComponents<GameModeCard>().Count), TimeSpan.FromSeconds(5));
-        var seen = new List<string>();
-        for (var page = 0; page < Store.GameModes.Length / 2; page++)
+        foreach (var page in Store.GameModes.Chunk(2))
         {
-            seen.AddRange(app.FindComponents<GameModeCard>().Select(card => card.Instance.GameMode.Name));
+            app.WaitForAssertion(() => Assert.Equal(page.Select(mode => mode.Name), app.FindComponents<GameModeCard>().Select(card => card.Instance.GameMode.Name)));
             app.FindComponent<Components.GameModesPage.GameModesList>().FindAll("button").Last().Click();
         }
-
-        Assert.Equal(Store.GameModes.Select(mode => mode.Name), seen);
     }
 
     [Fact]
@@ -73,14 +65,14 @@ public sealed class ContentPageTests(WebApplicationFactory<global::Program> back
         var withChat = Store.GameModes.First(mode => mode.TgBookChat is not null);
         var withoutChat = Store.GameModes.First(mode => mode.TgBookChat is null);
         var app = RenderApp($"/game-modes/{withChat.Id}");
-        app.WaitForAssertion(() => Assert.Contains(withChat.Description, app.Markup), TimeSpan.FromSeconds(5));
+        app.WaitForAssertion(() => Assert.Contains(withChat.Description, app.Markup));
 
         Assert.Contains($"{withChat.MinPlayers}–{withChat.MaxPlayers}", app.Markup);
         Assert.DoesNotContain(app.FindComponent<GameModesCarousel>().Instance.GameModes, mode => mode.Id == withChat.Id);
         ClickButton(app, "Book in Telegram");
         app.WaitForAssertion(() => Assert.Contains(JSInterop.Invocations, call => call.Identifier == "open" && (string)call.Arguments[0]! == withChat.TgBookChat));
         Navigation.NavigateTo($"/game-modes/{withoutChat.Id}");
-        app.WaitForAssertion(() => Assert.Contains(withoutChat.Description, app.Markup), TimeSpan.FromSeconds(5));
+        app.WaitForAssertion(() => Assert.Contains(withoutChat.Description, app.Markup));
         ClickButton(app, "Book in Telegram");
         var message = Services.GetRequiredService<IStringLocalizer<ErrorPresenter>>()["tg_link_is_null"].Value;
         app.WaitForAssertion(() => Assert.Contains(Services.GetRequiredService<ISnackbar>().ShownSnackbars, shown => shown.Message == message));
@@ -92,7 +84,7 @@ public sealed class ContentPageTests(WebApplicationFactory<global::Program> back
     public void Faq_ShowsEveryItem_AndSearchNarrowsTheList()
     {
         var app = RenderApp("/faq");
-        app.WaitForAssertion(() => Assert.Equal(Store.FaqItems.Length, app.FindComponents<MudExpansionPanel>().Count), TimeSpan.FromSeconds(5));
+        app.WaitForAssertion(() => Assert.Equal(Store.FaqItems.Length, app.FindComponents<MudExpansionPanel>().Count));
 
         app.Find("input").Input("PAY");
 
@@ -105,7 +97,7 @@ public sealed class ContentPageTests(WebApplicationFactory<global::Program> back
     public void Contacts_ShowsAddressPhoneOpeningHoursSocialAndMapLinks()
     {
         var app = RenderApp("/contacts");
-        app.WaitForAssertion(() => Assert.Contains("Opening hours", app.Markup), TimeSpan.FromSeconds(5));
+        app.WaitForAssertion(() => Assert.Contains("Opening hours", app.Markup));
 
         var page = app.FindComponent<ContactsPage>();
         Assert.Equal(7, page.FindAll("p").Count(text => text.TextContent.Contains("12:00–23:00")));
@@ -118,7 +110,7 @@ public sealed class ContentPageTests(WebApplicationFactory<global::Program> back
     public void WeAreClosed_ShowsItsTextInTheEmptyLayout()
     {
         var app = RenderApp("/weClosed");
-        app.WaitForAssertion(() => Assert.Contains("We are closed for now.", app.Markup), TimeSpan.FromSeconds(5));
+        app.WaitForAssertion(() => Assert.Contains("We are closed for now.", app.Markup));
 
         Assert.Empty(app.FindComponents<AppBar>());
         Assert.Empty(app.FindComponents<AppFooter>());

@@ -66,7 +66,7 @@ public sealed class LayoutTests(WebApplicationFactory<global::Program> backend) 
     {
         var app = RenderApp($"/game-modes/{Guid.NewGuid()}");
         var message = Services.GetRequiredService<IStringLocalizer<ErrorPresenter>>()["not_found"].Value;
-        app.WaitForAssertion(() => Assert.Contains(Services.GetRequiredService<ISnackbar>().ShownSnackbars, shown => shown.Message == message), TimeSpan.FromSeconds(5));
+        app.WaitForAssertion(() => Assert.Contains(Services.GetRequiredService<ISnackbar>().ShownSnackbars, shown => shown.Message == message));
 
         Assert.Contains(JSInterop.Invocations, call => call.Identifier == "window.loaderOverlay.close");
         Assert.NotEmpty(app.FindComponents<AppBar>());

@@ -1,5 +1,4 @@
 using Microsoft.AspNetCore.Components;
-using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.Extensions.Localization;
 
 namespace GarriLor.Client.Components.BookPage;
@@ -24,13 +23,5 @@ public class BookBoardPage : BaseBookPage
         await NavigateToConfirmBooking();
     }
 
-    private void HandleSelectTimeSlot(RenderTreeBuilder builder)
-    {
-        builder.OpenComponent<FreeTimeSlotSelector>(0);
-        builder.AddComponentParameter(1, nameof(FreeTimeSlotSelector.ProductId), ProductId);
-        builder.AddComponentParameter(2, nameof(FreeTimeSlotSelector.BookingDate), BookingDate);
-        builder.AddComponentParameter(3, nameof(FreeTimeSlotSelector.BookingDurationId), BookingDurationId);
-        builder.AddComponentParameter(4, nameof(FreeTimeSlotSelector.OnSelect), EventCallback.Factory.Create<BpmServices.Contracts.TimeSlotDto>(this, OnSelectedTimeSlotChanged));
-        builder.CloseComponent();
-    }
+    private RenderFragment HandleSelectTimeSlot => RenderFreeTimeSlotSelector(OnSelectedTimeSlotChanged);
 }

@@ -19,13 +19,5 @@ public class BookLedPage : BaseBookPage
         await NavigateToConfirmBooking();
     }
 
-    private RenderFragment RenderSelectGameMode() => builder =>
-    {
-        builder.OpenComponent<FreeTimeSlotSelector>(0);
-        builder.AddComponentParameter(1, nameof(FreeTimeSlotSelector.ProductId), ProductId);
-        builder.AddComponentParameter(2, nameof(FreeTimeSlotSelector.BookingDate), BookingDate);
-        builder.AddComponentParameter(3, nameof(FreeTimeSlotSelector.BookingDurationId), BookingDurationId);
-        builder.AddComponentParameter(4, nameof(FreeTimeSlotSelector.OnSelect), EventCallback.Factory.Create<BpmServices.Contracts.TimeSlotDto>(this, OnSelectedTimeSlotChanged));
-        builder.CloseComponent();
-    };
+    private RenderFragment RenderSelectGameMode() => RenderFreeTimeSlotSelector(OnSelectedTimeSlotChanged);
 }

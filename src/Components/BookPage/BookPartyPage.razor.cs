@@ -1,5 +1,4 @@
 using Microsoft.AspNetCore.Components;
-using Microsoft.AspNetCore.Components.Rendering;
 
 namespace GarriLor.Client.Components.BookPage;
 
@@ -50,17 +49,8 @@ public class BookPartyPage : BaseBookPage
     /// Each stage gets its own selector, so the second one starts afresh at the first slot's day,
     /// which it does not let the customer change.
     /// </summary>
-    private void HandleSelectTimeSlot(RenderTreeBuilder builder)
-    {
-        builder.OpenComponent<FreeTimeSlotSelector>(0);
-        builder.SetKey(_currentStage);
-        builder.AddComponentParameter(1, nameof(FreeTimeSlotSelector.ProductId), ProductId);
-        builder.AddComponentParameter(2, nameof(FreeTimeSlotSelector.BookingDate), BookingDate);
-        builder.AddComponentParameter(3, nameof(FreeTimeSlotSelector.BookingDurationId), BookingDurationId);
-        builder.AddComponentParameter(4, nameof(FreeTimeSlotSelector.DisableDaySelection), _currentStage == Stage.SelectBoardTimeSlot);
-        builder.AddComponentParameter(5, nameof(FreeTimeSlotSelector.OnSelect), EventCallback.Factory.Create<BpmServices.Contracts.TimeSlotDto>(this, OnSelectedTimeSlotChanged));
-        builder.CloseComponent();
-    }
+    private RenderFragment HandleSelectTimeSlot
+        => RenderFreeTimeSlotSelector(OnSelectedTimeSlotChanged, _currentStage == Stage.SelectBoardTimeSlot, _currentStage);
 
     private enum Stage
     {
