@@ -92,13 +92,13 @@ public sealed class BookingJobTests(WebApplicationFactory<global::Program> backe
     public void Checkout_PayOpensThePaymentPageAndWaits_UntilThePaymentEnds(bool paid, string page)
     {
         var bookingId = CreateBooking(VenueStore.LedProductId);
+        var opened = RecordCalls("open");
         var app = RenderApp($"/checkout/{bookingId}");
 
         ClickButton(app, "Pay");
 
         app.WaitForAssertion(() => Assert.Contains("Waiting for your payment", app.Markup));
-        var opened = Assert.Single(JSInterop.Invocations, invocation => invocation.Identifier == "open");
-        Assert.EndsWith($"/payment/{bookingId}", (string)opened.Arguments[0]!);
+        Assert.EndsWith($"/payment/{bookingId}", (string)Assert.Single(opened).Arguments[0]!);
         Assert.Equal(BookingStatus.BeingPaid, Store.GetBooking(bookingId).Status);
         Store.CompletePayment(bookingId, paid);
         WaitForUri(app, page + bookingId, seconds: 10);

@@ -98,6 +98,17 @@ public abstract class ClientTestBase : BunitContext, IClassFixture<WebApplicatio
         cut.FindAll("button").First(IsWanted).Click();
     }
 
+    /// <summary>
+    /// The calls of one browser function, answered at once and kept apart from the others: the
+    /// renderer and MudBlazor's own calls add to <c>JSInterop.Invocations</c> while a test reads it.
+    /// </summary>
+    protected IReadOnlyCollection<JSRuntimeInvocation> RecordCalls(string identifier)
+    {
+        var handler = JSInterop.SetupVoid(identifier, _ => true);
+        handler.SetVoidResult();
+        return handler.Invocations;
+    }
+
     protected void WaitForUri(IRenderedComponent<IComponent> cut, string uriEnd, int seconds = 5)
         => cut.WaitForAssertion(() => Assert.EndsWith(uriEnd, Navigation.Uri), TimeSpan.FromSeconds(seconds));
 

@@ -26,9 +26,11 @@ public sealed class ContentPageTests(WebApplicationFactory<global::Program> back
 
         Assert.Equal(4, app.FindComponents<StartPlayAlgorithmCard>().Count);
         Assert.Equal(6, app.FindAll("img[src^='images/logos/']").Count);
+        var readyToHelp = app.FindComponent<ReadyToHelp>();
+        readyToHelp.WaitForAssertion(() => Assert.True(readyToHelp.FindAll(".cursor-pointer").Count > 1));
         Assert.DoesNotContain(Store.FaqItems[1].Answer, app.Markup);
-        app.FindComponent<ReadyToHelp>().FindAll(".cursor-pointer")[1].Click();
-        Assert.Contains(Store.FaqItems[1].Answer, app.Markup);
+        readyToHelp.FindAll(".cursor-pointer")[1].Click();
+        app.WaitForAssertion(() => Assert.Contains(Store.FaqItems[1].Answer, app.Markup));
         var card = app.FindComponents<TopGameModeCard>()[0];
         var gameModeId = card.Instance.GameMode.Id;
         card.Find("[blazor\\:onclick]").Click();
@@ -64,13 +66,14 @@ public sealed class ContentPageTests(WebApplicationFactory<global::Program> back
     {
         var withChat = Store.GameModes.First(mode => mode.TgBookChat is not null);
         var withoutChat = Store.GameModes.First(mode => mode.TgBookChat is null);
+        var opened = RecordCalls("open");
         var app = RenderApp($"/game-modes/{withChat.Id}");
         app.WaitForAssertion(() => Assert.Contains(withChat.Description, app.Markup));
 
         Assert.Contains($"{withChat.MinPlayers}–{withChat.MaxPlayers}", app.Markup);
         Assert.DoesNotContain(app.FindComponent<GameModesCarousel>().Instance.GameModes, mode => mode.Id == withChat.Id);
         ClickButton(app, "Book in Telegram");
-        app.WaitForAssertion(() => Assert.Contains(JSInterop.Invocations, call => call.Identifier == "open" && (string)call.Arguments[0]! == withChat.TgBookChat));
+        app.WaitForAssertion(() => Assert.Contains(opened, call => (string)call.Arguments[0]! == withChat.TgBookChat));
         Navigation.NavigateTo($"/game-modes/{withoutChat.Id}");
         app.WaitForAssertion(() => Assert.Contains(withoutChat.Description, app.Markup));
         ClickButton(app, "Book in Telegram");
@@ -88,9 +91,9 @@ public sealed class ContentPageTests(WebApplicationFactory<global::Program> back
 
         app.Find("input").Input("PAY");
 
-        Assert.Equal(
+        app.WaitForAssertion(() => Assert.Equal(
             Store.FaqItems.Where(item => (item.Question + item.Answer).Contains("pay", StringComparison.OrdinalIgnoreCase)).Select(item => item.Question),
-            app.FindComponents<MudExpansionPanel>().Select(panel => panel.Instance.Text));
+            app.FindComponents<MudExpansionPanel>().Select(panel => panel.Instance.Text)));
     }
 
     [Fact]

@@ -17,6 +17,7 @@ public sealed class CultureTests(WebApplicationFactory<global::Program> backend)
     [Fact]
     public void PickingRussian_WritesTheCultureCookieAndReloadsThePageUnderItsPrefix()
     {
+        var cookies = RecordCalls("jsWindow.setCookie");
         var app = RenderApp("/faq");
         var selector = app.WaitForComponent<LanguagesSelector>();
         selector.Find("button").Click();
@@ -32,7 +33,7 @@ public sealed class CultureTests(WebApplicationFactory<global::Program> backend)
 
         Assert.Equal(
             [[".AspNetCore.Culture", "c=ru|uic=ru", null], [".AspNetCore.Culture", "c=en|uic=en", null]],
-            JSInterop.Invocations.Where(call => call.Identifier == "jsWindow.setCookie").Select(call => call.Arguments.ToArray()));
+            cookies.Select(call => call.Arguments.ToArray()));
         Assert.All(((BunitNavigationManager)Navigation).History.Take(2), entry => Assert.True(entry.Options.ForceLoad));
     }
 

@@ -44,13 +44,14 @@ public sealed class LayoutTests(WebApplicationFactory<global::Program> backend) 
     [Fact]
     public async Task CookieConsent_ShowsOnAFirstVisit_AndAcceptingHidesAndKeepsTheChoice()
     {
+        var stores = RecordCalls("localStorage.setItem");
         var dialog = RenderApp("/").FindComponent<CookiesPrivacyDialog>();
         dialog.WaitForAssertion(() => Assert.Contains("Accept", dialog.Markup));
 
         ClickButton(dialog, "Accept");
 
         dialog.WaitForAssertion(() => Assert.DoesNotContain("Accept", dialog.Markup));
-        var stored = Assert.Single(JSInterop.Invocations, call => call.Identifier == "localStorage.setItem");
+        var stored = Assert.Single(stores);
         Assert.Equal("CookiesPrivacySettings", stored.Arguments[0]);
         var read = JSInterop.Setup<string>("localStorage.getItem", "CookiesPrivacySettings");
         read.SetResult((string)stored.Arguments[1]!);
@@ -64,11 +65,12 @@ public sealed class LayoutTests(WebApplicationFactory<global::Program> backend) 
     [Fact]
     public async Task LoaderAndErrors_TheStartLoaderCloses_TheLongOperationLoaderShows_AndABackendErrorShowsItsMessage()
     {
+        var loaderCloses = RecordCalls("window.loaderOverlay.close");
         var app = RenderApp($"/game-modes/{Guid.NewGuid()}");
         var message = Services.GetRequiredService<IStringLocalizer<ErrorPresenter>>()["not_found"].Value;
         app.WaitForAssertion(() => Assert.Contains(Services.GetRequiredService<ISnackbar>().ShownSnackbars, shown => shown.Message == message));
 
-        Assert.Contains(JSInterop.Invocations, call => call.Identifier == "window.loaderOverlay.close");
+        Assert.NotEmpty(loaderCloses);
         Assert.NotEmpty(app.FindComponents<AppBar>());
         var slowBackend = new TaskCompletionSource<int>();
         var operation = app.InvokeAsync(() => Services.GetRequiredService<LongOperationExecutor>().ExecuteLongOperationAndReturnDefaultIfError(() => slowBackend.Task));
