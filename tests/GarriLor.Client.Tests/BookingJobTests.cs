@@ -119,6 +119,26 @@ public sealed class BookingJobTests(WebApplicationFactory<global::Program> backe
     }
 
     [Fact]
+    public void Checkout_CountdownKeepsGoingDown_WhenThePageRendersAgain()
+    {
+        var app = RenderApp($"/checkout/{CreateBooking(VenueStore.LedProductId)}");
+        var timer = app.WaitForComponent<Components.Timer>();
+        TimeSpan Shown() => TimeSpan.ParseExact(timer.Find("h5").TextContent, @"mm\:ss", null);
+        var first = Shown();
+        // Four seconds down, so that a countdown put back to its first value stays above this.
+        timer.WaitForAssertion(() => Assert.True(Shown() <= first - TimeSpan.FromSeconds(4)), TimeSpan.FromSeconds(10));
+        var counted = Shown();
+
+        ClickButton(app, "Cancel");
+        ClickButton(app.WaitForComponent<ConfirmationDialog>(), "No");
+
+        app.WaitForAssertion(() => Assert.Empty(app.FindComponents<ConfirmationDialog>()));
+        var answered = Shown();
+        timer.WaitForAssertion(() => Assert.NotEqual(answered, Shown()));
+        Assert.True(Shown() <= counted, $"{Shown()} is more than {counted}");
+    }
+
+    [Fact]
     public async Task Checkout_LeavingAsks_AndConfirmingCancelsTheBooking()
     {
         var bookingId = CreateBooking(VenueStore.LedProductId);
