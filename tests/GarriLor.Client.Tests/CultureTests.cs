@@ -38,7 +38,7 @@ public sealed class CultureTests(WebApplicationFactory<global::Program> backend)
     }
 
     [Fact]
-    public void StartingInRussian_TheLayoutAndSharedStringsAreRussian()
+    public void StartingInRussian_TheLayoutSharedStringsAndPageHeadingsAreRussian()
     {
         var russian = new CultureService(() => "ru", () => SupportedCulturesJson);
         russian.Initialize();
@@ -48,6 +48,9 @@ public sealed class CultureTests(WebApplicationFactory<global::Program> backend)
         Assert.Contains("Условия использования", reloaded.FindComponent<AppFooter>().Markup);
         Assert.Equal("Да", Services.GetRequiredService<SharedLocalizableStrings>().Yes);
         Assert.Equal("RU", reloaded.FindComponent<LanguagesSelector>().Find("button").TextContent.Trim());
+        reloaded.WaitForAssertion(() => Assert.Equal("Часто задаваемые вопросы", reloaded.FindComponent<PageContainer>().Find("h2").TextContent));
+        reloaded.InvokeAsync(() => Navigation.NavigateTo("/book-led"));
+        reloaded.WaitForAssertion(() => Assert.Equal("Забронировать игру на LED-панелях", reloaded.FindComponent<PageContainer>().Find("h2").TextContent));
     }
 
     [Fact]
