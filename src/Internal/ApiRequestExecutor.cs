@@ -42,12 +42,23 @@ internal sealed class ApiRequestExecutor
             if (!response.IsSuccessStatusCode)
             {
                 // A non-success response is expected to carry a ProblemDetails body whose Type and
-                // Detail become the error code and message.
-                var problemDetails = await response.Content.ReadFromJsonAsync<ProblemDetails>(
-                    cancellationToken
-                );
+                // Detail become the error code and message. Without one, such as a gateway's error
+                // page, the status code and reason stand in for them.
+                ProblemDetails? problemDetails = null;
+                try
+                {
+                    problemDetails = await response.Content.ReadFromJsonAsync<ProblemDetails>(
+                        cancellationToken
+                    );
+                }
+                catch (JsonException)
+                {
+                }
 
-                throw new ServiceApiException(problemDetails!.Type!, problemDetails.Detail!, null);
+                throw new ServiceApiException(
+                    problemDetails?.Type ?? ((int)response.StatusCode).ToString(),
+                    problemDetails?.Detail ?? response.ReasonPhrase,
+                    null);
             }
 
             // Only when TResult is object does this return default (null) without reading the
