@@ -65,7 +65,10 @@ namespace GarriLor.Client.Components
 			_booking = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(
 				() => BookingService.GetBooking(BookingId, CancellationToken.None));
 
-			if (_booking is not null)
+			// Without a duration entry for each product, for example when loading the durations
+			// failed, the total is unknown and stays null.
+			if (_booking is not null
+				&& _booking.Products.All(product => bookingDurations.Any(bookingDuration => bookingDuration.Id == product.BookingDurationId)))
 			{
 				// Total duration is the sum of every product's duration, in start order. The tuple
 				// also tracks when the previous product ends, but only the summed duration is
@@ -78,9 +81,7 @@ namespace GarriLor.Client.Components
 						func: (aggregate, product) =>
 						{
 							// The product's own duration is found by its BookingDurationId, since a
-							// product may have several durations. First throws if a product has no
-							// matching duration entry, which includes the case where loading the
-							// durations failed and the empty fallback was used.
+							// product may have several durations.
 							var currentBookingDuration = bookingDurations
 								.First(bookingDuration => bookingDuration.Id == product.BookingDurationId);
 

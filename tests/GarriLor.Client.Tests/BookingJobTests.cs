@@ -25,6 +25,17 @@ public sealed class BookingJobTests(WebApplicationFactory<global::Program> backe
 
         var product = Assert.Single(Store.GetBooking(bookingId).Products);
         Assert.Equal((VenueStore.LedProductId, gameModeId), (product.ProductId, product.GameModeId));
+
+        // Another duration picked: the slots offered are that duration's.
+        Navigation.NavigateTo("/book-led");
+        var selector = app.WaitForComponent<FreeTimeSlotSelector>();
+        selector.WaitForAssertion(() => Assert.Contains("1 h", selector.Find(".mud-select").TextContent));
+        var twoHours = Store.Durations.Single(duration => duration.ProductId == VenueStore.LedProductId && duration.Duration == TimeSpan.FromHours(2));
+        await selector.InvokeAsync(() => selector.FindComponent<MudSelect<BookingDurationDto>>().Instance.ValueChanged.InvokeAsync(twoHours));
+        await selector.InvokeAsync(() => selector.FindComponent<MudDatePicker>().Instance.DateChanged.InvokeAsync(VenueDay(2).ToDateTime(TimeOnly.MinValue)));
+        selector.WaitForAssertion(() => Assert.Equal(
+            Store.GetFreeSlots(twoHours.Id, VenueStore.LedProductId, VenueDay(2)).Length,
+            selector.FindComponent<FreeTimeSlots>().FindAll("button").Count));
     }
 
     [Fact]
@@ -102,6 +113,41 @@ public sealed class BookingJobTests(WebApplicationFactory<global::Program> backe
         Assert.Equal(BookingStatus.BeingPaid, Store.GetBooking(bookingId).Status);
         Store.CompletePayment(bookingId, paid);
         WaitForUri(app, page + bookingId, seconds: 10);
+    }
+
+    [Fact]
+    public async Task Checkout_PayKeepsTheBookingShown_WhenReloadingItFails()
+    {
+        var failing = Backend.WithWebHostBuilder(_ => { });
+        Services.AddScoped(_ => failing.CreateClient());
+        var bookingId = CreateBooking(VenueStore.LedProductId, store: failing.Services.GetRequiredService<VenueStore>());
+        var opening = new TaskCompletionSource();
+        var open = JSInterop.SetupVoid("open", _ => opening.TrySetResult() || true);
+        var app = RenderApp($"/checkout/{bookingId}");
+        app.WaitForAssertion(() => Assert.Contains("Your booking", app.Markup));
+
+        var paying = app.FindAll("button").First(button => button.TextContent.Contains("Pay")).ClickAsync(new());
+        await opening.Task.WaitAsync(TimeSpan.FromSeconds(5));
+        await failing.DisposeAsync();
+        open.SetVoidResult();
+        await paying;
+
+        Assert.Contains("Your booking", app.Markup);
+    }
+
+    [Fact]
+    public async Task ConfirmAndCheckout_ShowTheBooking_WhenItsDurationIsNotAmongTheLoadedOnes()
+    {
+        await using var backend = Backend.WithWebHostBuilder(_ => { });
+        Services.AddScoped(_ => backend.CreateClient());
+        var store = backend.Services.GetRequiredService<VenueStore>();
+        var bookingId = CreateBooking(VenueStore.LedProductId, store: store);
+        store.Durations[0] = store.Durations[0] with { Id = Guid.NewGuid() };
+
+        var app = RenderApp($"/confirm-booking/{bookingId}");
+        app.WaitForAssertion(() => Assert.Contains("LED-panel game", app.Markup));
+        Navigation.NavigateTo($"/checkout/{bookingId}");
+        app.WaitForAssertion(() => Assert.Contains("Your booking", app.Markup));
     }
 
     [Fact]

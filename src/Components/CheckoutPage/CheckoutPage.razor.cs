@@ -134,11 +134,11 @@ namespace GarriLor.Client.Components.CheckoutPage
             // booking must therefore contain at least one product.
             var orderedProducts = _booking.Products.OrderBy(x => x.StartingDateUtc).ToList();
             firstBookingTime = WorkingTimeZone.AdjustDateTime(orderedProducts[0].StartingDateUtc);
-            // An end time is added to the heading only for a single product, for example " (14:00
-            // - 14:30)" for a 30-minute slot. Bookings with several products list each slot with
-            // its own range below.
-            endBookingStr = orderedProducts.Count == 1
-                ? $" - {firstBookingTime.AddMinutes(GetBookingDurationMinutes(orderedProducts[0].BookingDurationId)):t}"
+            // An end time is added to the heading only for a single product whose duration is
+            // loaded, for example " (14:00 - 14:30)" for a 30-minute slot. Bookings with several
+            // products list each slot with its own range below.
+            endBookingStr = orderedProducts.Count == 1 && GetBookingDurationMinutes(orderedProducts[0].BookingDurationId) is int durationMin
+                ? $" - {firstBookingTime.AddMinutes(durationMin):t}"
                 : string.Empty;
             __builder4.OpenComponent<global::MudBlazor.MudText>(39);
             __builder4.AddComponentParameter(40, "Typo", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Typo>(global::MudBlazor.Typo.body2));
@@ -154,9 +154,9 @@ namespace GarriLor.Client.Components.CheckoutPage
                     // Only the panel games product id is shown as LedPanels; every other product is
                     // labelled BoardGames.
                     LocalizedString bookingProductDisplay = Localizer[(bookingItem.ProductId == ProductConstants.PanelGamesId ? BookingType.LedPanels : BookingType.BoardGames).ToString()];
-                    int itemDurationMin = GetBookingDurationMinutes(bookingItem.BookingDurationId);
+                    int? itemDurationMin = GetBookingDurationMinutes(bookingItem.BookingDurationId);
                     DateTimeOffset startBookingTime = WorkingTimeZone.AdjustDateTime(bookingItem.StartingDateUtc);
-                    DateTimeOffset endBookingTime = startBookingTime.AddMinutes(itemDurationMin);
+                    string itemEndBookingStr = itemDurationMin is int minutes ? $" - {startBookingTime.AddMinutes(minutes):t}" : string.Empty;
                     __builder4.OpenComponent<global::MudBlazor.MudText>(43);
                     __builder4.AddComponentParameter(44, "Typo", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Typo>(global::MudBlazor.Typo.body2));
                     __builder4.AddComponentParameter(45, "Class", "mt-2");
@@ -164,7 +164,7 @@ namespace GarriLor.Client.Components.CheckoutPage
                         __builder5.OpenElement(47, "b");
                         __builder5.AddContent(48, bookingProductDisplay);
                         __builder5.CloseElement();
-                        __builder5.AddContent(49, $" ({startBookingTime:t} - {endBookingTime:t})");
+                        __builder5.AddContent(49, $" ({startBookingTime:t}{itemEndBookingStr})");
                     }
                     ));
                     __builder4.CloseComponent();
@@ -216,9 +216,10 @@ namespace GarriLor.Client.Components.CheckoutPage
                 return;
             await this.JsWindowService.OpenAsync(paymentResponse.PaymentUri.ToString());
             // The booking is reloaded after the payment window opens, so its new status (for
-            // example BeingPaid) drives the dialog shown after the next render.
+            // example BeingPaid) drives the dialog shown after the next render. A failed reload
+            // keeps the booking shown.
             BookingDto booking = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(() => BookingService.GetBooking(this.BookingId, CancellationToken.None));
-            this._booking = booking;
+            this._booking = booking ?? this._booking;
         }
         private async Task CancelBookingWithConfirmationDialog()
         {
@@ -237,9 +238,9 @@ namespace GarriLor.Client.Components.CheckoutPage
         }
         private void NavigateToBookingPage() => ForceNavigate(_booking.GetBookingPageLink());
         /// <summary>
-        /// First throws when the id is not among the loaded durations. That includes the case where
-        /// loading failed and the list fell back to empty.
+        /// Null when the id is not among the loaded durations, which includes the case where
+        /// loading failed and the list fell back to empty; the end time is then left out.
         /// </summary>
-        private int GetBookingDurationMinutes(Guid bookingDurationId) => (int)this._bookingDurations.First(x => x.Id == bookingDurationId).Duration.TotalMinutes;
+        private int? GetBookingDurationMinutes(Guid bookingDurationId) => (int?)this._bookingDurations.FirstOrDefault(x => x.Id == bookingDurationId)?.Duration.TotalMinutes;
     }
 }
