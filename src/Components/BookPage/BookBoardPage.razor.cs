@@ -1,5 +1,7 @@
+using BpmServices.Contracts;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Localization;
+using GarriLor.Client.Internal;
 
 namespace GarriLor.Client.Components.BookPage;
 
@@ -10,14 +12,14 @@ public class BookBoardPage : BaseBookPage
     /// <summary>
     /// Fixed product id for this page; must match the id the booking backend expects.
     /// </summary>
-    protected override Guid ProductId => Guid.Parse("5F671FED-E374-4C8E-9045-CA541B701D7C");
+    protected override Guid ProductId => ProductConstants.BoardGamesId;
     protected override IStringLocalizer StringLocalizer => Localizer;
     protected override RenderFragment ChildContent => HandleSelectTimeSlot;
 
     /// <summary>
     /// Picking a slot books immediately: a single product, then straight to confirmation.
     /// </summary>
-    private async Task OnSelectedTimeSlotChanged(BpmServices.Contracts.TimeSlotDto selectedFreeTimeSlot)
+    private async Task OnSelectedTimeSlotChanged(TimeSlotDto selectedFreeTimeSlot)
     {
         AddProduct(selectedFreeTimeSlot);
         await NavigateToConfirmBooking();

@@ -1,24 +1,27 @@
+using BpmServices.Contracts;
 using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.Localization;
+using GarriLor.Client.Internal;
 
 namespace GarriLor.Client.Components.BookPage;
 
 [Route("/book-party")]
 public class BookPartyPage : BaseBookPage
 {
-    [Inject] private Microsoft.Extensions.Localization.IStringLocalizer<BookPartyPage> Localizer { get; set; }
+    [Inject] private IStringLocalizer<BookPartyPage> Localizer { get; set; }
     /// <summary>
     /// Starts at the first slot pick; each selection moves forward one stage.
     /// </summary>
     private Stage _currentStage = Stage.SelectLedTimeSlot;
-    protected override Guid ProductId => Guid.Parse("936657C7-7DE7-4F6A-ACA2-95D10431D4F2");
-    protected override Microsoft.Extensions.Localization.IStringLocalizer StringLocalizer => Localizer;
+    protected override Guid ProductId => ProductConstants.PartyId;
+    protected override IStringLocalizer StringLocalizer => Localizer;
     protected override RenderFragment ChildContent => HandleSelectTimeSlot;
 
     /// <summary>
     /// Two picks make one booking: the first slot is stored and the page switches to the second
     /// pick, and both products are sent on the second.
     /// </summary>
-    private async Task OnSelectedTimeSlotChanged(BpmServices.Contracts.TimeSlotDto selectedFreeTimeSlot)
+    private async Task OnSelectedTimeSlotChanged(TimeSlotDto selectedFreeTimeSlot)
     {
         AddProduct(selectedFreeTimeSlot);
         switch (_currentStage)
