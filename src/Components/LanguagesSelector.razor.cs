@@ -28,18 +28,16 @@ namespace GarriLor.Client.Components
             var url = new Uri(NavigationManager.Uri);
             var pathWithoutCulture = ApplicationUrlHelper.GetPathWithoutCulture(url);
 
-            var pathTrimmed = pathWithoutCulture.ToString();
-
             // The default culture has no prefix in the path. Other cultures drop the leading slash
             // and put pathPrefix in front, so "/faq" with prefix "/de/" becomes "/de/faq".
             string newPath = newAppCulture != CultureService.DefaultCulture
-                ? $"{pathPrefix}{pathTrimmed.Substring(1, pathTrimmed.Length - 1)}"
-                : pathTrimmed;
+                ? $"{pathPrefix}{pathWithoutCulture.Substring(1)}"
+                : pathWithoutCulture;
 
             // The cookie must be written before the reload, because the new culture is read from
             // it when the page loads again.
             await JsWindowService.SetCookieAsync(
-                ".AspNetCore.Culture",
+                CookieRequestCulture.DefaultCookieName,
                 CookieRequestCulture.MakeCookieValue(newAppCulture),
                 null,
                 CancellationToken.None);
