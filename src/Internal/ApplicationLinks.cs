@@ -30,7 +30,7 @@ internal sealed class ApplicationLinks
     }
 
     /// <summary>
-    /// Shares the /book-led path with BookLed but carries no room, LED or date preselection.
+    /// Shares the /book-led path with BookLed but carries no room, game mode or date preselection.
     /// </summary>
     internal readonly struct PlayNow : IApplicationLink
     {
@@ -44,25 +44,25 @@ internal sealed class ApplicationLinks
     internal readonly struct BookLed : IApplicationLink
     {
         private readonly Guid? _roomId;
-        private readonly Guid? _ledId;
+        private readonly Guid? _gameModeId;
         private readonly DateTime? _date;
 
-        public BookLed(Guid? roomId = null, Guid? ledId = null, DateTime? date = null)
+        public BookLed(Guid? roomId = null, Guid? gameModeId = null, DateTime? date = null)
         {
             _roomId = roomId;
-            _ledId = ledId;
+            _gameModeId = gameModeId;
             _date = date;
         }
 
         public string AbsolutePath => "/book-led";
 
         /// <summary>
-        /// The LED id is the game mode that the LED booking page preselects.
+        /// The game mode goes to the LED booking page, which attaches it to the booked product.
         /// </summary>
         public (string CultureName, IReadOnlyDictionary<string, object> Parameters) GetParameters()
             => (null!, new QueryParametersBuilder()
                 .AppendParameter("RoomId", _roomId)
-                .AppendParameter("GameModeId", _ledId)
+                .AppendParameter("GameModeId", _gameModeId)
                 .AppendParameter("BookingDate", _date)
                 .Build()!);
     }

@@ -63,7 +63,7 @@ public sealed class RuleTests(WebApplicationFactory<global::Program> backend) : 
 
         Assert.Equal("/book-led", navigator.GetUri(new ApplicationLinks.PlayNow()));
         Assert.Equal("/book-led", navigator.GetUri(new ApplicationLinks.BookLed()));
-        Assert.Equal($"/book-led?GameModeId={id}", navigator.GetUri(new ApplicationLinks.BookLed(ledId: id)));
+        Assert.Equal($"/book-led?GameModeId={id}", navigator.GetUri(new ApplicationLinks.BookLed(gameModeId: id)));
         Assert.Equal($"/checkout/{id}", navigator.GetUri(new ApplicationLinks.Checkout(id)));
         Assert.Equal($"/game-modes/{id}", navigator.GetUri(new ApplicationLinks.GameMode(id)));
 
