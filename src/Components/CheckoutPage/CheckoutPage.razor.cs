@@ -64,18 +64,17 @@ namespace GarriLor.Client.Components.CheckoutPage
             this._locationChangeSubscription = NavigationManager.RegisterLocationChangingHandler(ProcessLocationChanging);
             // The BTC fragment is kept in its own field and is also placed last in the list of
             // payment method fragments.
-            this._btcFragment = RenderBtcFragment;
+            this._btcFragment = BtcFragment;
             this._paymentMethodFragments =
             [
-                ApplyPayFragment,
+                ApplePayFragment,
                 GooglePayFragment,
                 VisaMastercardFragment,
                 this._btcFragment
             ];
             // On error the durations default to an empty list, so the page still loads without
             // them.
-            IReadOnlyList<BookingDurationDto> bookingDurations = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(GetBookingDurationsAndSetToMemory, []);
-            this._bookingDurations = bookingDurations;
+            this._bookingDurations = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(GetBookingDurationsAndSetToMemory, []);
             this._booking = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError(GetBookingAndSetToMemory);
             // The remaining payment time is copied only when the booking loaded.
             if (this._booking != null)
@@ -118,35 +117,33 @@ namespace GarriLor.Client.Components.CheckoutPage
             else
                 ctx.PreventNavigation();
         }
-        private void RenderFullRoadmap(RenderTreeBuilder __builder4)
+        private void RenderFullRoadmap(RenderTreeBuilder builder)
         {
-            DateTimeOffset firstBookingTime;
-            string endBookingStr = string.Empty;
-            __builder4.OpenComponent<global::MudBlazor.MudText>(34);
-            __builder4.AddComponentParameter(35, "Typo", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Typo>(global::MudBlazor.Typo.h5));
-            __builder4.AddComponentParameter(36, "Class", "mb-5");
-            __builder4.AddAttribute(37, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
-                __builder5.AddContent(38, descLbl);
+            builder.OpenComponent<MudText>(34);
+            builder.AddComponentParameter(35, "Typo", Typo.h5);
+            builder.AddComponentParameter(36, "Class", "mb-5");
+            builder.AddAttribute(37, "ChildContent", (RenderFragment)((text) => {
+                text.AddContent(38, DescriptionLabel);
             }
             ));
-            __builder4.CloseComponent();
+            builder.CloseComponent();
             // Products are sorted by start time, and element 0 is taken as the earliest. The
             // booking must therefore contain at least one product.
             var orderedProducts = _booking.Products.OrderBy(x => x.StartingDateUtc).ToList();
-            firstBookingTime = WorkingTimeZone.AdjustDateTime(orderedProducts[0].StartingDateUtc);
+            var firstBookingTime = WorkingTimeZone.AdjustDateTime(orderedProducts[0].StartingDateUtc);
             // An end time is added to the heading only for a single product whose duration is
             // loaded, for example " (14:00 - 14:30)" for a 30-minute slot. Bookings with several
             // products list each slot with its own range below.
-            endBookingStr = orderedProducts.Count == 1 && GetBookingDurationMinutes(orderedProducts[0].BookingDurationId) is int durationMin
+            var endBookingStr = orderedProducts.Count == 1 && GetBookingDurationMinutes(orderedProducts[0].BookingDurationId) is int durationMin
                 ? $" - {firstBookingTime.AddMinutes(durationMin):t}"
                 : string.Empty;
-            __builder4.OpenComponent<global::MudBlazor.MudText>(39);
-            __builder4.AddComponentParameter(40, "Typo", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Typo>(global::MudBlazor.Typo.body2));
-            __builder4.AddAttribute(41, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
-                __builder5.AddContent(42, $" ({firstBookingTime:t}{endBookingStr})");
+            builder.OpenComponent<MudText>(39);
+            builder.AddComponentParameter(40, "Typo", Typo.body2);
+            builder.AddAttribute(41, "ChildContent", (RenderFragment)((text) => {
+                text.AddContent(42, $" ({firstBookingTime:t}{endBookingStr})");
             }
             ));
-            __builder4.CloseComponent();
+            builder.CloseComponent();
             if (orderedProducts.Count > 1)
             {
                 foreach (BookingProductDto bookingItem in orderedProducts)
@@ -157,23 +154,23 @@ namespace GarriLor.Client.Components.CheckoutPage
                     int? itemDurationMin = GetBookingDurationMinutes(bookingItem.BookingDurationId);
                     DateTimeOffset startBookingTime = WorkingTimeZone.AdjustDateTime(bookingItem.StartingDateUtc);
                     string itemEndBookingStr = itemDurationMin is int minutes ? $" - {startBookingTime.AddMinutes(minutes):t}" : string.Empty;
-                    __builder4.OpenComponent<global::MudBlazor.MudText>(43);
-                    __builder4.AddComponentParameter(44, "Typo", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Typo>(global::MudBlazor.Typo.body2));
-                    __builder4.AddComponentParameter(45, "Class", "mt-2");
-                    __builder4.AddAttribute(46, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
-                        __builder5.OpenElement(47, "b");
-                        __builder5.AddContent(48, bookingProductDisplay);
-                        __builder5.CloseElement();
-                        __builder5.AddContent(49, $" ({startBookingTime:t}{itemEndBookingStr})");
+                    builder.OpenComponent<MudText>(43);
+                    builder.AddComponentParameter(44, "Typo", Typo.body2);
+                    builder.AddComponentParameter(45, "Class", "mt-2");
+                    builder.AddAttribute(46, "ChildContent", (RenderFragment)((text) => {
+                        text.OpenElement(47, "b");
+                        text.AddContent(48, bookingProductDisplay);
+                        text.CloseElement();
+                        text.AddContent(49, $" ({startBookingTime:t}{itemEndBookingStr})");
                     }
                     ));
-                    __builder4.CloseComponent();
+                    builder.CloseComponent();
                 }
             }
         }
-        private static readonly RenderFragment ApplyPayFragment = __builder => __builder.AddMarkupContent(0, "<div class=\"payment-button payment-button-disabled\"><i class=\"fa-brands fa-apple-pay\" style=\"font-size: 70px; height: fit-content;\"></i></div>");
-        private static readonly RenderFragment GooglePayFragment = __builder => __builder.AddMarkupContent(0, "<div class=\"payment-button payment-button-disabled\"><i class=\"fa-brands fa-google-pay\" style=\"font-size: 70px; height: fit-content;\"></i></div>");
-        private static readonly RenderFragment VisaMastercardFragment = __builder => __builder.AddMarkupContent(0, "<div class=\"payment-button payment-button-disabled\" style=\"display: flex;\">"
+        private static readonly RenderFragment ApplePayFragment = builder => builder.AddMarkupContent(0, "<div class=\"payment-button payment-button-disabled\"><i class=\"fa-brands fa-apple-pay\" style=\"font-size: 70px; height: fit-content;\"></i></div>");
+        private static readonly RenderFragment GooglePayFragment = builder => builder.AddMarkupContent(0, "<div class=\"payment-button payment-button-disabled\"><i class=\"fa-brands fa-google-pay\" style=\"font-size: 70px; height: fit-content;\"></i></div>");
+        private static readonly RenderFragment VisaMastercardFragment = builder => builder.AddMarkupContent(0, "<div class=\"payment-button payment-button-disabled\" style=\"display: flex;\">"
                                                                             + "<i class=\"fa-brands fa-cc-visa\" style=\"font-size: 80px; height: fit-content; color: rgb(26, 26, 110);\"></i>"
                                                                             + "<i class=\"fa-brands fa-cc-mastercard\" style=\"font-size: 80px; height: fit-content;\"></i>"
                                                                             + "</div>");
@@ -186,7 +183,7 @@ namespace GarriLor.Client.Components.CheckoutPage
                 CloseButton = false,
                 NoHeader = true
             });
-            DialogResult dialogResult = await dialogRef.Result;
+            await dialogRef.Result;
             NavigateToBookingPage();
         }
         private async ValueTask ShowPaymentWaitingDialog()
