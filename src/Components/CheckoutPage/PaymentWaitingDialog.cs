@@ -1,3 +1,4 @@
+using BpmServices.Contracts;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Localization;
 using MudBlazor;
@@ -47,18 +48,18 @@ public partial class PaymentWaitingDialog : ComponentBase, IDisposable
 
 			// BeingPaid keeps polling, Paid leads to success, and any other status counts as a
 			// failed payment.
-			IApplicationLink? paymentResponse = booking.Status switch
+			IApplicationLink? resultLink = booking.Status switch
 			{
-				var statusId when statusId == BpmServices.Contracts.BookingStatus.BeingPaid => null,
-				var statusId when statusId == BpmServices.Contracts.BookingStatus.Paid => new SuccessBooking(BookingId),
+				BookingStatus.BeingPaid => null,
+				BookingStatus.Paid => new SuccessBooking(BookingId),
 				_ => new PaymentFailed(BookingId)
 			};
 
-			if (paymentResponse is not null)
+			if (resultLink is not null)
 			{
 				// The link passed to Close becomes the dialog result that the caller uses for
 				// navigation.
-				MudDialog.Close(paymentResponse);
+				MudDialog.Close(resultLink);
 				break;
 			}
 		}
