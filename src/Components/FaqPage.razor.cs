@@ -37,10 +37,7 @@ namespace GarriLor.Client.Components
             // rather than failing.
             _allFaqItems = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError<IReadOnlyList<FaqItemDto>>(
                 LoadFaqItemsAsync,
-                Array.Empty<FaqItemDto>(),
-                null,
-                null,
-                true);
+                Array.Empty<FaqItemDto>());
         }
     }
 }

@@ -34,11 +34,7 @@ namespace GarriLor.Client.Components
         protected override async Task OnInitializedAsync()
         {
             _booking = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError<BookingDto>(
-                LoadBookingAsync,
-                null,
-                null,
-                null,
-                true);
+                LoadBookingAsync);
         }
 
         private async Task RetryPaymentAsync()
@@ -46,11 +42,7 @@ namespace GarriLor.Client.Components
             // RecreateBookingAsync builds a new booking from the canceled one; it does not charge
             // the old booking again.
             Guid? newBookingId = await LongOperationExecutor.ExecuteLongOperationAndReturnDefaultIfError<Guid?>(
-                RecreateBookingAsync,
-                null,
-                null,
-                null,
-                true);
+                RecreateBookingAsync);
 
             // Null means the recreate call failed or returned no id; the user then stays on this
             // page with no navigation.
