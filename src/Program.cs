@@ -21,9 +21,9 @@ internal class Program
             builder.Services.AddCommonClientAndServerServices();
             // TryAdd keeps any registration already made by AddCommonClientAndServerServices, so
             // these entries act only as defaults.
-            builder.Services.TryAddScoped<System.Net.Http.HttpClient>(sp =>
+            builder.Services.TryAddScoped<HttpClient>(sp =>
             {
-                var httpClient = new System.Net.Http.HttpClient { BaseAddress = new Uri(builder.HostEnvironment.BaseAddress) };
+                var httpClient = new HttpClient { BaseAddress = new Uri(builder.HostEnvironment.BaseAddress) };
                 // Requests may run up to three minutes before timing out, longer than the 100
                 // second default.
                 httpClient.Timeout = TimeSpan.FromMinutes(3);

@@ -4,7 +4,7 @@ namespace GarriLor.Client.Internal;
 
 internal sealed class ApplicationNavigator
 {
-    private NavigationManager? _navigationManager;
+    private readonly NavigationManager _navigationManager;
     private readonly JsWindowService _jsWindowService;
 
     public ApplicationNavigator(NavigationManager navigationManager, JsWindowService jsWindowService)
@@ -24,14 +24,14 @@ internal sealed class ApplicationNavigator
         absolutePath = string.IsNullOrEmpty(path) ? absolutePath : absolutePath + "/" + path;
         // With no query parameters, the relative path is returned without using NavigationManager.
         return queryParams is not null
-            ? _navigationManager!.GetUriWithQueryParameters(absolutePath, queryParams)
+            ? _navigationManager.GetUriWithQueryParameters(absolutePath, queryParams)
             : absolutePath;
     }
 
     public void NavigateTo<TLink>(TLink link)
         where TLink : IApplicationLink
     {
-        _navigationManager!.NavigateTo(GetUri(link));
+        _navigationManager.NavigateTo(GetUri(link));
     }
 
     /// <summary>

@@ -11,7 +11,7 @@ public sealed class LoaderOverlayService
         _jsRuntime = jsRuntime;
     }
 
-    public ValueTask CloseAsync(CancellationToken cancellationToken = default(CancellationToken))
+    public ValueTask CloseAsync(CancellationToken cancellationToken = default)
         => TryInvokeVoidAsync("window.loaderOverlay.close", cancellationToken);
 
     /// <summary>
