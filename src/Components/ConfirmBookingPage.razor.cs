@@ -94,9 +94,9 @@ namespace GarriLor.Client.Components
 								+
 								currentBookingDuration.Duration.Ticks;
 
-							return new ValueTuple<DateTime, TimeSpan>(
+							return (
 								new DateTime(adjustStartingAndAddDurationTimeStamp),
-								new TimeSpan(aggregate.TotalBookingDuration.Ticks + currentBookingDuration.Duration.Ticks));
+								aggregate.TotalBookingDuration + currentBookingDuration.Duration);
 						},
 						resultSelector: static result => result.TotalBookingDuration);
 			}
