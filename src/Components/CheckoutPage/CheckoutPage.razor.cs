@@ -134,8 +134,8 @@ namespace GarriLor.Client.Components.CheckoutPage
             // An end time is added to the heading only for a single product whose duration is
             // loaded, for example " (14:00 - 14:30)" for a 30-minute slot. Bookings with several
             // products list each slot with its own range below.
-            var endBookingStr = orderedProducts.Count == 1 && GetBookingDurationMinutes(orderedProducts[0].BookingDurationId) is int durationMin
-                ? $" - {firstBookingTime.AddMinutes(durationMin):t}"
+            var endBookingStr = orderedProducts.Count == 1
+                ? GetEndTimeText(firstBookingTime, orderedProducts[0].BookingDurationId)
                 : string.Empty;
             builder.OpenComponent<MudText>(39);
             builder.AddComponentParameter(40, "Typo", Typo.body2);
@@ -151,9 +151,8 @@ namespace GarriLor.Client.Components.CheckoutPage
                     // Only the panel games product id is shown as LedPanels; every other product is
                     // labelled BoardGames.
                     LocalizedString bookingProductDisplay = Localizer[(bookingItem.ProductId == ProductConstants.PanelGamesId ? BookingType.LedPanels : BookingType.BoardGames).ToString()];
-                    int? itemDurationMin = GetBookingDurationMinutes(bookingItem.BookingDurationId);
                     DateTimeOffset startBookingTime = WorkingTimeZone.AdjustDateTime(bookingItem.StartingDateUtc);
-                    string itemEndBookingStr = itemDurationMin is int minutes ? $" - {startBookingTime.AddMinutes(minutes):t}" : string.Empty;
+                    string itemEndBookingStr = GetEndTimeText(startBookingTime, bookingItem.BookingDurationId);
                     builder.OpenComponent<MudText>(43);
                     builder.AddComponentParameter(44, "Typo", Typo.body2);
                     builder.AddComponentParameter(45, "Class", "mt-2");
@@ -239,5 +238,11 @@ namespace GarriLor.Client.Components.CheckoutPage
         /// loading failed and the list fell back to empty; the end time is then left out.
         /// </summary>
         private int? GetBookingDurationMinutes(Guid bookingDurationId) => (int?)this._bookingDurations.FirstOrDefault(x => x.Id == bookingDurationId)?.Duration.TotalMinutes;
+        /// <summary>
+        /// " - " and the end time of a slot that starts at the given time, or empty when its
+        /// duration is not loaded.
+        /// </summary>
+        private string GetEndTimeText(DateTimeOffset startTime, Guid bookingDurationId)
+            => GetBookingDurationMinutes(bookingDurationId) is int minutes ? $" - {startTime.AddMinutes(minutes):t}" : string.Empty;
     }
 }
